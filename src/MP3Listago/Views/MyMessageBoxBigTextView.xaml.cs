@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+
+namespace MP3ListagoWPF.Views
+{
+    /// <summary>
+    /// Interaction logic for MyMessageBoxBigTextView.xaml
+    /// </summary>
+    public partial class MyMessageBoxBigTextView : System.Windows.Window
+    {
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public MyMessageBoxBigTextView()
+        {
+            this.InitializeComponent();
+        }
+
+
+        private void OnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+            {
+                this.Close();
+            }
+        }
+
+
+        private void OnClicked(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+    }
+}
