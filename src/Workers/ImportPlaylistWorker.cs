@@ -4,7 +4,7 @@ using System.Windows;
 using MP3ListagoWPF.Resources;
 using MP3ListagoWPF.Classes;
 using MP3ListagoWPF.Views;
-using UltraID3Lib;
+using HundredMilesSoftware.UltraID3Lib;
 
 namespace MP3ListagoWPF.Classes
 {

@@ -180,7 +180,7 @@ namespace MP3ListagoWPF.Classes
         /// <param name="strPath">Path to process</param>
         /// <param name="strFileName">Removed section of the path</param>
         /// <returns>Remaining path</returns>
-        public static string LopOffLastItemInPath(string strPath, ref string strFileName)
+        public static string LopOffLastItemInPath(string strPath, out string strFileName)
         {
             string path = GetPathAsFile(strPath);
 
@@ -209,7 +209,7 @@ namespace MP3ListagoWPF.Classes
         public static string LopOffLastItemInPath(string strPath)
         {
             string fileName = string.Empty;
-            return LopOffLastItemInPath(strPath, ref fileName);
+            return LopOffLastItemInPath(strPath, out fileName);
         }
 
 

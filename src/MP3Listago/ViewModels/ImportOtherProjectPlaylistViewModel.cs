@@ -141,7 +141,7 @@ namespace MP3ListagoWPF.ViewModels
                 playlistFolders.Sort(); // sort the array
                 foreach (var item in playlistFolders)
                 {
-                    HelperMethods.LopOffLastItemInPath(item, ref lopOff);
+                    HelperMethods.LopOffLastItemInPath(item, out lopOff);
 
                     tempList.Add(lopOff);
                 }

@@ -676,7 +676,7 @@ namespace MP3ListagoWPF.ViewModels
             createProjectView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             createProjectView.ShowDialog();
 
-            if (handler.DialogResults == DialogResults.OK)
+            if (handler.DialogResults == DialogResults.Yes)
             {
                 ProjectHandler.HandleProjectChange(ProjectChangeType.Create, createProjectViewModel.NewProject);
             }
@@ -697,7 +697,7 @@ namespace MP3ListagoWPF.ViewModels
                 editProjectView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 editProjectView.ShowDialog();
 
-                if ((handler.DialogResults == DialogResults.OK) && (IsCurrentProjectFolderReady()))
+                if ((handler.DialogResults == DialogResults.Yes) && (IsCurrentProjectFolderReady()))
                 {
                     ProjectHandler.HandleProjectChange(ProjectChangeType.Edit, editProjectViewModel.ThisProject);
                 }
@@ -754,7 +754,7 @@ namespace MP3ListagoWPF.ViewModels
             createPlaylistView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             createPlaylistView.ShowDialog();
 
-            if (handler.DialogResults == DialogResults.OK)
+            if (handler.DialogResults == DialogResults.Yes)
             {
                 PlaylistHandler.HandlePlaylistChange(PlaylistChangeType.Create, createPlaylistViewModel.NewPlaylist);
             }
@@ -865,7 +865,7 @@ namespace MP3ListagoWPF.ViewModels
             importView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             importView.ShowDialog();
 
-            if (handler.DialogResults == DialogResults.OK)
+            if (handler.DialogResults == DialogResults.Yes)
             {
                 CancelTransferClicked = false;
                 string playlistFolder = Path.Combine(importViewModel.SelectedProject.RootFolder, importViewModel.SelectedPlaylist);
@@ -1277,7 +1277,7 @@ namespace MP3ListagoWPF.ViewModels
                 {
                     TextReader tr = new StreamReader(filePath);
                     string path = String.Empty;
-                    string rootFolder = HelperMethods.LopOffLastItemInPath(filePath, ref path);
+                    string rootFolder = HelperMethods.LopOffLastItemInPath(filePath, out path);
                     string curLine;
                     string songPath = String.Empty;
                     List<Song> songsToAdd = new List<Song>();
@@ -1414,7 +1414,7 @@ namespace MP3ListagoWPF.ViewModels
                     playlists.Sort();
                     foreach (string playlist in playlists)
                     {
-                        HelperMethods.LopOffLastItemInPath(playlist, ref playlistName);
+                        HelperMethods.LopOffLastItemInPath(playlist, out playlistName);
                         if (String.Compare(playlistName, this.SelectedPlaylist, true) != 0)
                         {
                             otherPlaylists.Add(playlistName);
@@ -1446,7 +1446,7 @@ namespace MP3ListagoWPF.ViewModels
                     transferSongsToPlaylistView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                     transferSongsToPlaylistView.ShowDialog();
 
-                    if (handler.DialogResults == DialogResults.OK)
+                    if (handler.DialogResults == DialogResults.Yes)
                     {
                         CancelTransferClicked = false;
                         Thread playListThread = new Thread(Mp3ListagoController.UpdatePlaylist);
