@@ -1077,12 +1077,25 @@ namespace MP3ListagoWPF.ViewModels
 
         private void PerformEmailYourCommentsCommand()
         {
-
+            try
+            {
+                System.Diagnostics.Process.Start("mailto:" + DataModel.EmailAddress);
+            }
+            catch (Exception exception)
+            {
+                ErrorLogging.WriteToLog(exception);
+                MessageHandler.ShowMessageBox(Resources.AppStrings.TitleEmailProblem, Resources.AppStrings.ErrorNoDefaultEmailClient);
+            }
         }
 
         private void PerformTellAFriendCommand()
         {
-
+            Views.TellAFriendView tellAFriendView = new Views.TellAFriendView();
+            TellAFriendViewModel tellAFriendViewModel = new TellAFriendViewModel(this, tellAFriendView);
+            tellAFriendView.Owner = Application.Current.MainWindow;
+            tellAFriendView.DataContext = tellAFriendViewModel;
+            tellAFriendView.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            tellAFriendView.ShowDialog();
         }
 
         private void PerformViewSongSelectionShortcutsCommand()
