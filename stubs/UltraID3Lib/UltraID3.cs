@@ -35,8 +35,18 @@ namespace HundredMilesSoftware.UltraID3Lib
                 Duration = file.Properties.Duration;
                 ID3v1Tag = new ID3v1Tag();
                 ID3v23Tag = new ID3v23Tag();
-                ID3v1Tag.ReadFrom((TagLib.Id3v1.Tag)file.GetTag(TagLib.TagTypes.Id3v1, false));
-                ID3v23Tag.ReadFrom((TagLib.Id3v2.Tag)file.GetTag(TagLib.TagTypes.Id3v2, false));
+
+                TagLib.Tag id3v1 = file.GetTag(TagLib.TagTypes.Id3v1, false);
+                if (id3v1 != null)
+                {
+                    ID3v1Tag.ReadFrom(id3v1);
+                }
+
+                TagLib.Tag id3v2 = file.GetTag(TagLib.TagTypes.Id3v2, false);
+                if (id3v2 != null)
+                {
+                    ID3v23Tag.ReadFrom(id3v2);
+                }
             }
         }
 
@@ -49,32 +59,18 @@ namespace HundredMilesSoftware.UltraID3Lib
             {
                 if (ID3v1Tag.WriteFlag)
                 {
-                    ID3v1Tag.WriteTo((TagLib.Id3v1.Tag)file.GetTag(TagLib.TagTypes.Id3v1, true));
+                    ID3v1Tag.WriteTo(file.GetTag(TagLib.TagTypes.Id3v1, true));
                 }
 
                 if (ID3v23Tag.WriteFlag)
                 {
-                    ID3v23Tag.WriteTo((TagLib.Id3v2.Tag)file.GetTag(TagLib.TagTypes.Id3v2, true));
+                    TagLib.Id3v2.Tag id3v2 = (TagLib.Id3v2.Tag)file.GetTag(TagLib.TagTypes.Id3v2, true);
+                    id3v2.Version = 3;
+                    ID3v23Tag.WriteTo(id3v2);
                 }
 
                 file.Save();
             }
-        }
-
-        /// <summary>
-        /// A track number or year as the tags hold it: null where none is set.
-        /// </summary>
-        internal static short? ToNumber(uint value)
-        {
-            return value == 0 ? (short?)null : (short)value;
-        }
-
-        /// <summary>
-        /// A track number or year typed by the user: 0 (none) where it is empty.
-        /// </summary>
-        internal static uint ParseNumber(string value)
-        {
-            return String.IsNullOrEmpty(value) ? 0 : UInt32.Parse(value.Trim());
         }
     }
 }
