@@ -64,16 +64,16 @@ namespace MP3ListagoWPF.ViewModels
                     return;
                 }
 
+                if (HelperMethods.ContainsIllegalCharacters(PlaylistNameText))
+                {
+                    MessageHandler.ShowMessageBox(AppStrings.TitleErrorCreatingPlaylist, AppStrings.ErrorPlaylistInvalidChars, _createPlaylistView);
+                    return;
+                }
+
                 // make sure the playlist does not already exist
                 if (Directory.Exists(Path.Combine(Mp3ListagoViewModel.SelectedProject.RootFolder, PlaylistNameText)))
                 {
                     MessageHandler.ShowMessageBox(AppStrings.TitleErrorCreatingPlaylist, string.Format(AppStrings.ErrorPlaylistAlreadyExists, PlaylistNameText), _createPlaylistView);
-                    return;
-                }
-
-                if (HelperMethods.ContainsIllegalCharacters(PlaylistNameText))
-                {
-                    MessageHandler.ShowMessageBox(AppStrings.TitleErrorCreatingPlaylist, AppStrings.ErrorPlaylistInvalidChars, _createPlaylistView);
                     return;
                 }
 

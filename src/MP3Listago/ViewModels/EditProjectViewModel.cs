@@ -236,7 +236,8 @@ namespace MP3ListagoWPF.ViewModels
             {
                 if (string.Compare(_originalProjectName, ProjectNameText) != 0) // if we changed the name, rename folders
                 {
-                    if (Directory.Exists(Path.Combine(DataModel.ProjectsFolder, ProjectNameText)))
+                    if (!string.IsNullOrEmpty(ProjectNameText) && !HelperMethods.ContainsIllegalCharacters(ProjectNameText)
+                        && Directory.Exists(Path.Combine(DataModel.ProjectsFolder, ProjectNameText)))
                     {
                         MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
                             string.Format(AppStrings.ErrorProjectNameAlreadyExists, ProjectNameText), _editProjectView);
@@ -334,6 +335,11 @@ namespace MP3ListagoWPF.ViewModels
                             {
                                 updatedProjectSettings.Add("MediaType=Other Disk Drive");
                                 updatedProjectSettings.Add("MaxSize=1000000");
+                            }
+                            else // a refused disc type leaves none checked: keep the project's own
+                            {
+                                updatedProjectSettings.Add("MediaType=" + ThisProject.MediaType);
+                                updatedProjectSettings.Add("MaxSize=" + ThisProject.MaxSize);
                             }
                         }
                     }
