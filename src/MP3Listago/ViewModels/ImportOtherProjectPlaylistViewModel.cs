@@ -120,7 +120,7 @@ namespace MP3ListagoWPF.ViewModels
             
             foreach (CDProject cdProject in Mp3ListagoViewModel.ProjectList)
             {
-                if (cdProject.Name != Mp3ListagoViewModel.SelectedProject.Name)
+                if (cdProject.Name != Mp3ListagoViewModel.SelectedProject.Name && Directory.GetDirectories(cdProject.RootFolder).Length > 0)
                     tempList.Add(cdProject);
             }
 

@@ -278,6 +278,7 @@ namespace MP3ListagoWPF.Controllers
             {
                 Mp3ListagoViewModel.ProgressBarText = string.Empty;
                 Mp3ListagoViewModel.IsTaskInProgress = true;
+                Mp3ListagoViewModel.EnableCancelButton = true;
                 Mp3ListagoViewModel.IsPlaylistSongsRefreshing = true;
             });
 
@@ -335,6 +336,7 @@ namespace MP3ListagoWPF.Controllers
                         Mp3ListagoViewModel.UpdateTrackDurations();
                         Mp3ListagoViewModel.ProgressBarText = string.Empty;
                         Mp3ListagoViewModel.IsTaskInProgress = false;
+                        Mp3ListagoViewModel.EnableCancelButton = false;
                         Mp3ListagoViewModel.IsPlaylistSongsRefreshing = false;
                     });
                     return;
@@ -346,6 +348,7 @@ namespace MP3ListagoWPF.Controllers
                     Mp3ListagoViewModel.UpdateTrackDurations();
                     Mp3ListagoViewModel.ProgressBarText = string.Empty;
                     Mp3ListagoViewModel.IsTaskInProgress = false;
+                    Mp3ListagoViewModel.EnableCancelButton = false;
                     Mp3ListagoViewModel.IsPlaylistSongsRefreshing = false;
                     MessageHandler.ShowMessageBox(Resources.AppStrings.ImportCompleteSuccessTitle,
                         string.Format(Resources.AppStrings.ImportCompleteSuccessMessage, newPlaylistName));
