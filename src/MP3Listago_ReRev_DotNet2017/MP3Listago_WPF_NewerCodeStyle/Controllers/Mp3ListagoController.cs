@@ -396,6 +396,10 @@ namespace MP3ListagoWPF.Controllers
                     Mp3ListagoViewModel.ProgressBarText = string.Empty;
                 };
                 SyncInvokeHandler(thread);
+                if (transferType == TransferType.CopyFromOtherPlaylist || transferType == TransferType.MoveFromOtherPlaylist)
+                {
+                    DataModel.CurrentDestinationPlaylistFolder = DataModel.CurrentSourceFolderForMovingCopying;
+                }
                 return;
             }
             if (Mp3ListagoViewModel.CancelTransferClicked)
@@ -411,6 +415,10 @@ namespace MP3ListagoWPF.Controllers
                     Mp3ListagoViewModel.ProgressBarText = string.Empty;
                 };
                 SyncInvokeHandler(cancelTransferThread);
+                if (transferType == TransferType.CopyFromOtherPlaylist || transferType == TransferType.MoveFromOtherPlaylist)
+                {
+                    DataModel.CurrentDestinationPlaylistFolder = DataModel.CurrentSourceFolderForMovingCopying;
+                }
                 return;
             }
 
@@ -431,6 +439,10 @@ namespace MP3ListagoWPF.Controllers
                         Mp3ListagoViewModel.ProgressBarText = string.Empty;
                     };
                     SyncInvokeHandler(threadDuplicatesCancel);
+                    if (transferType == TransferType.CopyFromOtherPlaylist || transferType == TransferType.MoveFromOtherPlaylist)
+                    {
+                        DataModel.CurrentDestinationPlaylistFolder = DataModel.CurrentSourceFolderForMovingCopying;
+                    }
                     return;
                 }
             }
@@ -515,6 +527,10 @@ namespace MP3ListagoWPF.Controllers
                     };
                     SyncInvokeHandler(thread);
                 }
+            }
+            else if (transferType == TransferType.CopyFromOtherPlaylist || transferType == TransferType.MoveFromOtherPlaylist)
+            {
+                DataModel.CurrentDestinationPlaylistFolder = DataModel.CurrentSourceFolderForMovingCopying;
             }
             ThreadStart threadTrackDurations = delegate
             {
