@@ -32,7 +32,13 @@ namespace MP3ListagoWPF
                 ErrorLogging.WriteToLog(ex, "Fatal error inner exception:");
             }
 
-            MessageBox.Show(MP3ListagoWPF.Resources.AppStrings.UnexpectedErrorMessage, MP3ListagoWPF.Resources.AppStrings.MsgBoxError_DialogTitle);
+            // worker threads can't open a window: show the error box on the UI thread
+            Application.Current.Dispatcher.Invoke(new Action(() =>
+            {
+                var errorView = new Views.MyMessageBoxErrorView();
+                errorView.DataContext = new ViewModels.MyMessageBoxErrorViewModel();
+                errorView.ShowDialog();
+            }));
         }
 
         private void CheckScreenResolution()
