@@ -1,3 +1,5 @@
+// Replacement of the outside MP3Header class (an MP3 header reader published outside MP3 LisTaGo), with only the members
+// that MP3 LisTaGo calls. It reads the file's real duration through TagLibSharp; compiled into the program by src/MP3Listago.csproj.
 using System;
 
 namespace MP3ListagoWPF.Classes
