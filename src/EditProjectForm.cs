@@ -84,29 +84,31 @@ namespace MP3LisTaGo
 
 		private void buttonBrowseSource_Click( object sender, EventArgs ea )
 		{
-			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-			folderBrowserDialog.Description = AppStrings.ChooseDefaultSourceFolderMessage;
-			if( folderBrowserDialog.ShowDialog() == DialogResult.OK )
+			using( FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog() )
 			{
-				if( string.IsNullOrEmpty( folderBrowserDialog.SelectedPath ) )
+				folderBrowserDialog.Description = AppStrings.ChooseDefaultSourceFolderMessage;
+				if( folderBrowserDialog.ShowDialog() == DialogResult.OK )
 				{
-					MessageHandler.ShowMessage( AppStrings.ErrorDidNotChooseDefaultSongFolder,
-												AppStrings.TitleErrorSavingProject );
-					return;
+					if( string.IsNullOrEmpty( folderBrowserDialog.SelectedPath ) )
+					{
+						MessageHandler.ShowMessage( AppStrings.ErrorDidNotChooseDefaultSongFolder,
+													AppStrings.TitleErrorSavingProject );
+						return;
+					}
+					if( folderBrowserDialog.SelectedPath.IndexOfAny( new char[] { '/', ';', '*', '?', '\"', '<', '>', '|' } ) != -1 )
+					{
+						MessageHandler.ShowMessage( AppStrings.ErrorInvalidChars,
+						                            AppStrings.TitleErrorSavingProject );
+						return;
+					}
+					if( folderBrowserDialog.SelectedPath.ToLower().Contains( _dataModel.ProjectsFolder.ToLower() ) )
+					{
+						MessageHandler.ShowMessage( AppStrings.ErrorSourceFolderWithinProject,
+													AppStrings.TitleErrorSavingProject );
+						return;
+					}
+					labelSourceFolder.Text = folderBrowserDialog.SelectedPath;
 				}
-				if( folderBrowserDialog.SelectedPath.IndexOfAny( new char[] { '/', ';', '*', '?', '\"', '<', '>', '|' } ) != -1 )
-				{
-					MessageHandler.ShowMessage( AppStrings.ErrorInvalidChars,
-					                            AppStrings.TitleErrorSavingProject );
-					return;
-				}
-				if( folderBrowserDialog.SelectedPath.ToLower().Contains( _dataModel.ProjectsFolder.ToLower() ) )
-				{
-					MessageHandler.ShowMessage( AppStrings.ErrorSourceFolderWithinProject,
-												AppStrings.TitleErrorSavingProject );
-					return;
-				}
-				labelSourceFolder.Text = folderBrowserDialog.SelectedPath;
 			}
 		}
 
@@ -148,7 +150,6 @@ namespace MP3LisTaGo
 				{
 					contentList.Add( "[" + project.Name + "]" );
 					contentList.Add( "RootFolder=" + project.RootFolder );
-					_rootFolder = project.RootFolder;
 					contentList.Add( "SourceFolder=" + project.SourceFolder );
 					contentList.Add( "MediaType=" + project.MediaType );
 				}

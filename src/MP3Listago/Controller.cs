@@ -50,6 +50,7 @@ namespace MP3LisTaGo
         public void createM3UPlaylists(Object Invoke)
         {
             string _m3uFile = "";
+            TextWriter _m3uWriter = null;
 
             try
             {
@@ -95,7 +96,7 @@ namespace MP3LisTaGo
                         var _m3uDir = dir;
                         _m3uFile = dir + ".m3u";
 
-                        TextWriter _m3uWriter = new StreamWriter(_m3uFile, false);
+                        _m3uWriter = new StreamWriter(_m3uFile, false);
                         _m3uWriter.WriteLine("#EXTM3U");
 
                         List<string> _m3uFiles = new List<string>(Directory.GetFiles(dir));
@@ -142,6 +143,9 @@ namespace MP3LisTaGo
             catch (Exception e)
             {
                 ErrorLogging.WriteToLog(e);
+
+                if (_m3uWriter != null)
+                    _m3uWriter.Close();
 
                 if (string.Compare(e.Message,"M3U Creation Cancelled")==0)
                 {
@@ -200,7 +204,7 @@ namespace MP3LisTaGo
             String _fileName = "";
 
             CPath.LopOffLastItem(filePath, ref _fileName);
-            string _ext = _fileName.Substring(_fileName.Length - 4, 4);
+            string _ext = Path.GetExtension(_fileName);
 
             if (!_isNumbered.IsMatch(_fileName) || string.Compare(_ext.ToLower(), ".mp3") != 0)
                 return false;
@@ -346,7 +350,7 @@ namespace MP3LisTaGo
 
                 foreach (Song song2 in _dataModel.SelectedSourceSongsWithoutDuplicates)
                 {
-                    if (song.FileName.ToLower().Contains(song2.FileName.ToLower()))
+                    if (string.Compare(song.FileName, song2.FileName, true) == 0)
                     {
                         found = true;
                     }
@@ -367,7 +371,7 @@ namespace MP3LisTaGo
 
                 foreach (Song song2 in _dataModel.DragDropToPlaylistFilesWithoutDuplicates)
                 {
-                    if (song.FileName.ToLower().Contains(song2.FileName.ToLower()))
+                    if (string.Compare(song.FileName, song2.FileName, true) == 0)
                     {
                         found = true;
                     }
@@ -381,6 +385,7 @@ namespace MP3LisTaGo
         private bool HasDuplicates(bool isDragDrop)
         {
             _dataModel.Duplicates.Clear();
+            _dataModel.DuplicateFilesSize = 0;
 
             bool isFound = false;
 
@@ -404,7 +409,7 @@ namespace MP3LisTaGo
             {
                 foreach (string destinationFile in _collist)
                 {
-                    if (destinationFile.ToLower().Contains(song.FileName.ToLower()))
+                    if (_dataModel.IsNumbered.IsMatch(Path.GetFileName(destinationFile)) && string.Compare(Path.GetFileName(destinationFile).Substring(4), song.FileName, true) == 0)
                     {
                         _dataModel.Duplicates.Add(song);
                         isFound = true;
@@ -414,7 +419,6 @@ namespace MP3LisTaGo
 
             if (isFound)
             {
-                _dataModel.DuplicateFilesSize = 0;
                 foreach (Song dupeSong in _dataModel.Duplicates)
                 {
                     FileInfo fi = new FileInfo(dupeSong.FullPath);
@@ -455,12 +459,11 @@ namespace MP3LisTaGo
             {
                 foreach (string dir in Directory.GetDirectories(destination))
                 {
-                    foreach (string file in Directory.GetFiles(dir))
+                    foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
                     {
                         FileInfo fi = new FileInfo(file);
                         size += fi.Length;
                     }
-                    GetCurrentCDSize(dir, size);
                 }
             }
             else
@@ -627,7 +630,7 @@ namespace MP3LisTaGo
                         {
                             foreach (Song song2 in _dataModel.Duplicates)
                             {
-                                if (song2.FileName.ToLower().Contains(song.FileName.ToLower()))
+                                if (string.Compare(song2.FileName, song.FileName, true) == 0)
                                 {
                                     hasDupes = true;
                                 }
@@ -804,10 +807,11 @@ namespace MP3LisTaGo
             string _sourcePlaylist = _dataModel.CurrentDestinationFolder;
             string _tempPlaylist = _dataModel.SettingsFolder + "\\Temp.m3u";
             bool _failed = false;
+            TextWriter _fileWriter = null;
 
             try
             {
-                TextWriter _fileWriter = new StreamWriter(_tempPlaylist, false);
+                _fileWriter = new StreamWriter(_tempPlaylist, false);
                 _fileWriter.WriteLine("#EXTM3U");
 
                 List<string> _playlistFiles = new List<string>(Directory.GetFiles(_sourcePlaylist));
@@ -854,6 +858,9 @@ namespace MP3LisTaGo
             catch (Exception ex)
             {
                 ErrorLogging.WriteToLog(ex);
+
+                if (_fileWriter != null)
+                    _fileWriter.Close();
 
                 if(string.Compare(ex.Message, "Temp Playlist Creation Cancelled")== 0)
                     showMessageBox = () => { _mainForm.OnShowMessageBox(Resources.AppStrings.GeneratingTempPlaylistCancelled, Resources.AppStrings.TitleGeneratingTempPlaylistCancelled); };
@@ -974,7 +981,7 @@ namespace MP3LisTaGo
             String _fileName = "";
 
             CPath.LopOffLastItem(filePath, ref _fileName);
-            string _ext = _fileName.Substring(_fileName.Length - 4, 4);
+            string _ext = Path.GetExtension(_fileName);
 
             if (_dataModel.IsNumbered.IsMatch(_fileName) || string.Compare(_ext.ToLower(), ".mp3") != 0 || filePath.ToLower().Contains(_dataModel.ProjectsFolder.ToLower()))
                 return false;

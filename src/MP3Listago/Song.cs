@@ -84,8 +84,12 @@ namespace MP3LisTaGo
                 _title = _fileName.Substring(splitPoint + 3, _fileName.Length - splitPoint - 7);
                 if (_artist.Length > 30)
                     _artistShort = _artist.Substring(0, 30);
+                else
+                    _artistShort = _artist;
                 if (_title.Length > 30)
                     _titleShort = _title.Substring(0, 30);
+                else
+                    _titleShort = _title;
             }
         }
     }

@@ -58,7 +58,8 @@ namespace MP3LisTaGo
             {
                 if (string.IsNullOrEmpty(aryFolder))
                 {
-                    break;
+                    strFolders = strFolders + "\\";
+                    continue;
                 }
 
                 string strItemTemp = aryFolder.Trim();

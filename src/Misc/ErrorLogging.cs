@@ -31,6 +31,7 @@ namespace MP3LisTaGo
                 string strLogPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\MP3 LisTaGo";
                 TextWriter myWriter = new StreamWriter(strLogPath + @"\MP3LisTaGo.errorlog", true);
                 myWriter.WriteLine("[New Entry at: " + DateTime.Now + "]");
+                myWriter.WriteLine("MP3LisTaGo message: " + message);
                 myWriter.WriteLine("Message = " + e.Message);
                 myWriter.WriteLine("StackTrace = " + e.StackTrace);
                 myWriter.WriteLine("Source = " + e.Source);
