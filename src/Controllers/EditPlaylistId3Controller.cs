@@ -232,9 +232,9 @@ namespace MP3ListagoWPF.Controllers
 
                     song.TimeLength = id3.Duration;
 
-                    string duration = id3.Duration.Hours > 0 ? id3.Duration.ToString("c")
+                    string duration = id3.Duration.Hours > 0 ? string.Format("{0:hh\\:mm\\:ss}", id3.Duration)
                                                              : string.Format("{0:mm\\:ss}", id3.Duration);
-                    duration = duration.TrimStart('0');
+                    duration = duration.StartsWith("0") ? duration.Substring(1) : duration;
                     song.TimeLengthString = duration;
 
                     totalDuration = totalDuration + song.TimeLength;
@@ -247,7 +247,7 @@ namespace MP3ListagoWPF.Controllers
 
             this.SyncInvokeHandler(() =>
             {
-                string playlistDurationString = totalDuration.Hours > 0 ? totalDuration.ToString("c") : string.Format("{0:mm\\:ss}", totalDuration);
+                string playlistDurationString = totalDuration.Hours > 0 ? TimeSpan.FromSeconds((int)totalDuration.TotalSeconds).ToString("c") : string.Format("{0:mm\\:ss}", totalDuration);
 
                 // Make sure the playlist duration string shows "0:00" when the hour, minute and seconds
                 // are all zero.
@@ -257,7 +257,7 @@ namespace MP3ListagoWPF.Controllers
                 }
                 else
                 {
-                    playlistDurationString = playlistDurationString.TrimStart('0');
+                    playlistDurationString = playlistDurationString.StartsWith("0") ? playlistDurationString.Substring(1) : playlistDurationString;
                 }
 
                 // Update the edit ID3 playlist view model.

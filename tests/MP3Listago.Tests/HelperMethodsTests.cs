@@ -28,6 +28,10 @@ namespace MP3Listago.Tests
             {
                 Assert.True(HelperMethods.ContainsIllegalCharacters(name), name);
             }
+            Assert.False(HelperMethods.ContainsIllegalCharacters(@"C:\Music"));
+            Assert.True(HelperMethods.ContainsIllegalNameCharacters(@"Rock\Roll"));
+            Assert.True(HelperMethods.ContainsIllegalNameCharacters("C:Party"));
+            Assert.False(HelperMethods.ContainsIllegalNameCharacters("Summer Party 2010"));
         }
 
         [Fact]
@@ -35,6 +39,8 @@ namespace MP3Listago.Tests
         {
             Assert.True(HelperMethods.IsMp3FileExtension(@"C:\Music\song.MP3"));
             Assert.False(HelperMethods.IsMp3FileExtension(@"C:\Music\list.m3u"));
+            Assert.False(HelperMethods.IsMp3FileExtension(@"C:\Music\Top mp3"));
+            Assert.False(HelperMethods.IsMp3FileExtension("a"));
         }
     }
 }

@@ -70,6 +70,10 @@ namespace MP3Listago.Tests
             File.WriteAllText(_dataModel.SettingsFile, "LastProjectUsed=Road Trip\r\n");
 
             Assert.Equal("Road Trip", _readerWriter.ReadGlobalSettingsFile());
+
+            File.WriteAllText(_dataModel.SettingsFile, "LastProjectUsed=Rock=Roll\r\n");
+
+            Assert.Equal("Rock=Roll", _readerWriter.ReadGlobalSettingsFile());
         }
     }
 }

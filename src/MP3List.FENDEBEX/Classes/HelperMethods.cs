@@ -118,9 +118,9 @@ namespace MP3ListagoWPF.Classes
         /// <returns>True/false</returns>
         public static bool IsMp3FileExtension(string path)
         {
-            string strOut = path.Substring(path.Length - 3, 3);
+            string strOut = Path.GetExtension(path);
 
-            if (string.Compare(strOut.ToLower(), "mp3") == 0)
+            if (string.Compare(strOut.ToLower(), ".mp3") == 0)
             {
                 return true;
             }
@@ -142,6 +142,17 @@ namespace MP3ListagoWPF.Classes
             }
 
             return false;
+        }
+
+
+        /// <summary>
+        /// Checks whether a project or playlist name has an illegal character, a backslash or a colon
+        /// </summary>
+        /// <param name="name">Name to check</param>
+        /// <returns>True/false</returns>
+        public static bool ContainsIllegalNameCharacters(string name)
+        {
+            return ContainsIllegalCharacters(name) || name.IndexOfAny(new char[] { '\\', ':' }) != -1;
         }
 
 

@@ -64,7 +64,7 @@ namespace MP3ListagoWPF.ViewModels
                     return;
                 }
 
-                if (HelperMethods.ContainsIllegalCharacters(PlaylistNameText))
+                if (HelperMethods.ContainsIllegalNameCharacters(PlaylistNameText))
                 {
                     MessageHandler.ShowMessageBox(AppStrings.TitleErrorCreatingPlaylist, AppStrings.ErrorPlaylistInvalidChars, _createPlaylistView);
                     return;

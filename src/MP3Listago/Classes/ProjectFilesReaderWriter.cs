@@ -83,67 +83,72 @@ namespace MP3ListagoWPF.Classes
             CDProject currentProject = null;
             ObservableCollection<CDProject> projectTempList = new ObservableCollection<CDProject>();
 
-            while (tr.Peek() != -1)
+            try
             {
-                accumulatedString = tr.ReadLine();
+                while (tr.Peek() != -1)
+                {
+                    accumulatedString = tr.ReadLine();
 
-                if (accumulatedString.StartsWith("["))
-                {
-                    currentProject = new CDProject();
-                    currentProject.Name = accumulatedString.Substring(1, accumulatedString.Length - 2);
-                }
-                else if (accumulatedString.StartsWith("RootFolder"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.RootFolder = splitStringArray[1].Trim();
-                }
-                else if (accumulatedString.StartsWith("SourceFolder"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.SourceFolder = splitStringArray[1].Trim();
-                }
-                else if (accumulatedString.StartsWith("MediaType"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.MediaType = splitStringArray[1].Trim();
-
-                    if (currentProject.MediaType.ToUpper() == "CD")
+                    if (accumulatedString.StartsWith("["))
                     {
-                        currentProject.MaxSize = 700;
+                        currentProject = new CDProject();
+                        currentProject.Name = accumulatedString.Substring(1, accumulatedString.Length - 2);
                     }
-                    else if (currentProject.MediaType.ToUpper() == "DVD")
+                    else if (accumulatedString.StartsWith("RootFolder"))
                     {
-                        currentProject.MaxSize = 4300;
+                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        currentProject.RootFolder = splitStringArray[1].Trim();
                     }
-                    else if (currentProject.MediaType.ToUpper() == "OTHER DISK DRIVE")
+                    else if (accumulatedString.StartsWith("SourceFolder"))
                     {
-                        currentProject.MaxSize = 1000000;
+                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        currentProject.SourceFolder = splitStringArray[1].Trim();
                     }
-
-                    if (Directory.Exists(currentProject.RootFolder))
+                    else if (accumulatedString.StartsWith("MediaType"))
                     {
-                        projectTempList.Add(currentProject);
+                        string[] splitStringArray = accumulatedString.Split('=');
+                        currentProject.MediaType = splitStringArray[1].Trim();
 
-                        if (!Directory.Exists(currentProject.SourceFolder))
+                        if (currentProject.MediaType.ToUpper() == "CD")
                         {
-                            projectFileArgs._projectsMissingDefaultSourceFolder = projectFileArgs._projectsMissingDefaultSourceFolder + currentProject.Name + ", ";
-                            currentProject.SourceFolder = string.Empty;
-                            projectFileArgs._isDefaultSourceFolderMissing = true;
+                            currentProject.MaxSize = 700;
+                        }
+                        else if (currentProject.MediaType.ToUpper() == "DVD")
+                        {
+                            currentProject.MaxSize = 4300;
+                        }
+                        else if (currentProject.MediaType.ToUpper() == "OTHER DISK DRIVE")
+                        {
+                            currentProject.MaxSize = 1000000;
+                        }
+
+                        if (Directory.Exists(currentProject.RootFolder))
+                        {
+                            projectTempList.Add(currentProject);
+
+                            if (!Directory.Exists(currentProject.SourceFolder))
+                            {
+                                projectFileArgs._projectsMissingDefaultSourceFolder = projectFileArgs._projectsMissingDefaultSourceFolder + currentProject.Name + ", ";
+                                currentProject.SourceFolder = string.Empty;
+                                projectFileArgs._isDefaultSourceFolderMissing = true;
+                            }
+                        }
+                        else
+                        {
+                            projectFileArgs._projectsMissingRootFolder = projectFileArgs._projectsMissingRootFolder + currentProject.Name + ", ";
+                            projectFileArgs._isProjectFolderMissing = true;
                         }
                     }
                     else
                     {
-                        projectFileArgs._projectsMissingRootFolder = projectFileArgs._projectsMissingRootFolder + currentProject.Name + ", ";
-                        projectFileArgs._isProjectFolderMissing = true;
+                        break;
                     }
                 }
-                else
-                {
-                    break;
-                }
             }
-
-            tr.Close();
+            finally
+            {
+                tr.Close();
+            }
             projectTempList = new ObservableCollection<CDProject>(projectTempList.OrderBy(a => a.Name));
             Mp3ListagoViewModel.ProjectList = projectTempList;
 
@@ -159,61 +164,66 @@ namespace MP3ListagoWPF.Classes
             CDProject currentProject = null;
             ObservableCollection<CDProject> projectTempList = new ObservableCollection<CDProject>();
 
-            while (tr.Peek() != -1)
+            try
             {
-                accumulatedString = tr.ReadLine();
+                while (tr.Peek() != -1)
+                {
+                    accumulatedString = tr.ReadLine();
 
-                if (accumulatedString.StartsWith("["))
-                {
-                    currentProject = new CDProject();
-                    currentProject.Name = accumulatedString.Substring(1, accumulatedString.Length - 2);
-                }
-                else if (accumulatedString.StartsWith("RootFolder"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.RootFolder = splitStringArray[1].Trim();
-                }
-                else if (accumulatedString.StartsWith("SourceFolder"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.SourceFolder = splitStringArray[1].Trim();
-                }
-                else if (accumulatedString.StartsWith("MediaType"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.MediaType = splitStringArray[1].Trim();
-                }
-                else if (accumulatedString.StartsWith("MaxSize"))
-                {
-                    string[] splitStringArray = accumulatedString.Split('=');
-                    currentProject.MaxSize = Convert.ToInt32(splitStringArray[1].Trim());
-
-                    if (Directory.Exists(currentProject.RootFolder))
+                    if (accumulatedString.StartsWith("["))
                     {
-                        projectTempList.Add(currentProject);
+                        currentProject = new CDProject();
+                        currentProject.Name = accumulatedString.Substring(1, accumulatedString.Length - 2);
+                    }
+                    else if (accumulatedString.StartsWith("RootFolder"))
+                    {
+                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        currentProject.RootFolder = splitStringArray[1].Trim();
+                    }
+                    else if (accumulatedString.StartsWith("SourceFolder"))
+                    {
+                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        currentProject.SourceFolder = splitStringArray[1].Trim();
+                    }
+                    else if (accumulatedString.StartsWith("MediaType"))
+                    {
+                        string[] splitStringArray = accumulatedString.Split('=');
+                        currentProject.MediaType = splitStringArray[1].Trim();
+                    }
+                    else if (accumulatedString.StartsWith("MaxSize"))
+                    {
+                        string[] splitStringArray = accumulatedString.Split('=');
+                        currentProject.MaxSize = Convert.ToInt32(splitStringArray[1].Trim());
 
-                        if (!Directory.Exists(currentProject.SourceFolder))
+                        if (Directory.Exists(currentProject.RootFolder))
                         {
-                            projectFileArgs._projectsMissingDefaultSourceFolder = projectFileArgs._projectsMissingDefaultSourceFolder + currentProject.Name + ", ";
-                            currentProject.SourceFolder = string.Empty;
+                            projectTempList.Add(currentProject);
+
+                            if (!Directory.Exists(currentProject.SourceFolder))
+                            {
+                                projectFileArgs._projectsMissingDefaultSourceFolder = projectFileArgs._projectsMissingDefaultSourceFolder + currentProject.Name + ", ";
+                                currentProject.SourceFolder = string.Empty;
+                                projectFileArgs._isRewriteRequired = true;
+                                projectFileArgs._isDefaultSourceFolderMissing = true;
+                            }
+                        }
+                        else
+                        {
+                            projectFileArgs._projectsMissingRootFolder = projectFileArgs._projectsMissingRootFolder + currentProject.Name + ", ";
                             projectFileArgs._isRewriteRequired = true;
-                            projectFileArgs._isDefaultSourceFolderMissing = true;
+                            projectFileArgs._isProjectFolderMissing = true;
                         }
                     }
                     else
                     {
-                        projectFileArgs._projectsMissingRootFolder = projectFileArgs._projectsMissingRootFolder + currentProject.Name + ", ";
-                        projectFileArgs._isRewriteRequired = true;
-                        projectFileArgs._isProjectFolderMissing = true;
+                        break;
                     }
                 }
-                else
-                {
-                    break;
-                }
             }
-
-            tr.Close();
+            finally
+            {
+                tr.Close();
+            }
             projectTempList = new ObservableCollection<CDProject>(projectTempList.OrderBy(a => a.Name));
             Mp3ListagoViewModel.ProjectList = projectTempList;
 
@@ -238,7 +248,7 @@ namespace MP3ListagoWPF.Classes
                     }
                 }
 
-                TextWriter tw = new StreamWriter(this.DataModel.ProjectFile, true);
+                TextWriter tw = new StreamWriter(this.DataModel.ProjectFile, false);
 
                 foreach (CDProject project in Mp3ListagoViewModel.ProjectList)
                 {
@@ -290,7 +300,7 @@ namespace MP3ListagoWPF.Classes
                     }
                 }
 
-                TextWriter tw = new StreamWriter(this.DataModel.ProjectFile, true);
+                TextWriter tw = new StreamWriter(this.DataModel.ProjectFile, append);
 
                 foreach (string line in newLines)
                 {
@@ -317,7 +327,7 @@ namespace MP3ListagoWPF.Classes
 
                         if (accumulatedString.StartsWith("LastProjectUsed"))
                         {
-                            string[] splitStringArray = accumulatedString.Split('=');
+                            string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
                             loadedProjectName = splitStringArray[1].Trim();
                         }
                     }

@@ -46,7 +46,7 @@ namespace MP3ListagoWPF.Converters
                }
                catch
                {
-                   return null;
+                   return Binding.DoNothing;
                }
            }
            return result;

@@ -16,7 +16,7 @@ namespace MP3ListagoWPF.Converters
             }
             Type type = value.GetType();
             
-            if (!Enum.IsDefined(type, value))
+            if (!type.IsEnum)
             {
                 throw new ArgumentException(string.Format("{0} is not an enumeration type", type), "value");
             }

@@ -236,7 +236,7 @@ namespace MP3ListagoWPF.ViewModels
             {
                 if (string.Compare(_originalProjectName, ProjectNameText) != 0) // if we changed the name, rename folders
                 {
-                    if (!string.IsNullOrEmpty(ProjectNameText) && !HelperMethods.ContainsIllegalCharacters(ProjectNameText)
+                    if (!string.IsNullOrEmpty(ProjectNameText) && !HelperMethods.ContainsIllegalNameCharacters(ProjectNameText)
                         && Directory.Exists(Path.Combine(DataModel.ProjectsFolder, ProjectNameText)))
                     {
                         MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
@@ -256,7 +256,7 @@ namespace MP3ListagoWPF.ViewModels
                         }
                         else
                         {
-                            if (HelperMethods.ContainsIllegalCharacters(ProjectNameText))
+                            if (HelperMethods.ContainsIllegalNameCharacters(ProjectNameText))
                             {
                                 MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
                                 AppStrings.ErrorProjectRenameInvalidChars, _editProjectView);

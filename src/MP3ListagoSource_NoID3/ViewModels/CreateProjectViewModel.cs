@@ -105,7 +105,7 @@ namespace MP3ListagoWPF.ViewModels
                             return;
                         }
                         
-                        if (HelperMethods.ContainsIllegalCharacters(ProjectNameText))
+                        if (HelperMethods.ContainsIllegalNameCharacters(ProjectNameText))
                         {
                             // Show error.
                             MessageHandler.ShowMessageBox(MP3ListagoWPF.Resources.AppStrings.TitleErrorCreatingProject, MP3ListagoWPF.Resources.AppStrings.ErrorProjectInvalidChars, this._createProjectView);

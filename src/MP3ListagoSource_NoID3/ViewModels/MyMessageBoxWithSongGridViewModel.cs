@@ -191,9 +191,9 @@ namespace MP3ListagoWPF.ViewModels
                 this.Genre = MP3ListagoWPF.Resources.AppStrings.NotSpecifiedMessage;
             }
 
-            string duration = this._id3.Duration.Hours > 0 ? this._id3.Duration.ToString("c")
+            string duration = this._id3.Duration.Hours > 0 ? string.Format("{0:hh\\:mm\\:ss}", this._id3.Duration)
                                                            : string.Format("{0:mm\\:ss}", this._id3.Duration);
-            duration = duration.TrimStart('0');
+            duration = duration.StartsWith("0") ? duration.Substring(1) : duration;
             this.Duration = duration;
         }
 

@@ -567,7 +567,7 @@ namespace MP3ListagoWPF.ViewModels
             }
 
             // does playlist name contains illegal characters?
-            if (HelperMethods.ContainsIllegalCharacters(PlaylistNameText))
+            if (HelperMethods.ContainsIllegalNameCharacters(PlaylistNameText))
             {
                MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingPlaylist, AppStrings.ErrorPlaylistRenameInvalidChars);
                return;
@@ -675,8 +675,8 @@ namespace MP3ListagoWPF.ViewModels
             totalTime += item.TimeLength;
          }
 
-         string durationString   = (totalTime.Hours > 0) ? totalTime.ToString("c") : String.Format("{0:mm\\:ss}", totalTime);
-         string tmpLengthString  = (String.Compare(durationString, "00:00") == 0) ? "0:00" : durationString.TrimStart(new char[1] {'0'});
+         string durationString   = (totalTime.Hours > 0) ? TimeSpan.FromSeconds((int)totalTime.TotalSeconds).ToString("c") : String.Format("{0:mm\\:ss}", totalTime);
+         string tmpLengthString  = (String.Compare(durationString, "00:00") == 0) ? "0:00" : durationString.Substring(durationString.StartsWith("0") ? 1 : 0);
 
          PlaylistDurationString  = tmpLengthString;
       }

@@ -38,6 +38,7 @@ namespace MP3ListagoWPF.Controllers
         public void CreateM3UPlaylists(object Invoke)
         {
             var m3uFile = String.Empty;
+            TextWriter writer = null;
             var dlgMessage = String.Empty;
             var dlgTitle = String.Empty;
             var success = false;
@@ -89,7 +90,7 @@ namespace MP3ListagoWPF.Controllers
 
                         var dirPath = folder;
                         m3uFile = folder + ".m3u";
-                        TextWriter writer = new StreamWriter(m3uFile,false);   // truncate existing file
+                        writer = new StreamWriter(m3uFile,false);   // truncate existing file
                         writer.WriteLine("#EXTM3U");
                         var files = new List<string>(Directory.GetFiles(folder));
                         files.Sort();
@@ -121,6 +122,10 @@ namespace MP3ListagoWPF.Controllers
                 catch (Exception ex)
                 {
                     ErrorLogging.WriteToLog(ex);
+                    if (writer != null)
+                    {
+                        writer.Close();
+                    }
                     if (String.Compare(ex.Message, "M3U Creation Cancelled") == 0)
                     {
                         ThreadStart threadM3UCancelText = () => Mp3ListagoViewModel.ProgressBarText = Resources.AppStrings.PlaylistGenerationCancelled;
@@ -759,8 +764,9 @@ namespace MP3ListagoWPF.Controllers
                     var song = new Song(destinationFile);
                     hashset.Add(song.FileNameStripped);
                 }
-                var taskMissing = Task.Factory.StartNew(() => AddToMissingSongs(selectedFiles));
+                // Duplicates first, so that a song both missing and duplicate shows as missing.
                 var taskDuplicates = Task.Factory.StartNew(() => AddToDupicateSongs(selectedFiles, hashset));
+                var taskMissing = taskDuplicates.ContinueWith(task => AddToMissingSongs(selectedFiles));
                 Task.WaitAll(taskMissing, taskDuplicates);
 
                 // Avoid showing duplicates and missing in the same dialog.
@@ -848,12 +854,11 @@ namespace MP3ListagoWPF.Controllers
             {
                 foreach (var dir in Directory.GetDirectories(destination))
                 {
-                    foreach (var file in Directory.GetFiles(dir))
+                    foreach (var file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
                     {
                         var song = new Song(file);
                         size += song.SizeInBytes;
                     }
-                    GetCurrentCDSize(dir, size);
                 }
             }
             else 
@@ -1265,11 +1270,12 @@ namespace MP3ListagoWPF.Controllers
             var file = new MP3Header();
             var path = DataModel.CurrentDestinationPlaylistFolder;
             var playlist = Path.Combine(DataModel.SettingsFolder, "Temp.m3u");
+            TextWriter writer = null;
             try
             {
                 // Log MP3 lengths.
                 var intLength = 0;
-                TextWriter writer = new StreamWriter(playlist,false); // truncate existing file.
+                writer = new StreamWriter(playlist,false); // truncate existing file.
                 writer.WriteLine("#EXTM3U");
                 var playlistFiles = new List<string>(Directory.GetFiles(path));
                 playlistFiles.Sort();
@@ -1311,6 +1317,10 @@ namespace MP3ListagoWPF.Controllers
             catch (Exception ex)
             {
                 success = false;
+                if (writer != null)
+                {
+                    writer.Close();
+                }
                 if (String.Compare(ex.Message, "Temp Playlist Creation Cancelled") == 0)
                 {
                     ThreadStart cancelThread = delegate
@@ -1660,8 +1670,8 @@ namespace MP3ListagoWPF.Controllers
                 {
                     id3Info.Read(song.FullPath);
                     song.TimeLength = id3Info.Duration;
-                    string strPlaylistDuration = id3Info.Duration.Hours > 0 ? String.Format(@"{0:c}", id3Info.Duration) : String.Format(@"{0:mm\:ss}", id3Info.Duration);
-                    string strPlaylistDurationTrimmed = strPlaylistDuration.TrimStart(new Char[] { '0' });
+                    string strPlaylistDuration = id3Info.Duration.Hours > 0 ? String.Format(@"{0:hh\:mm\:ss}", id3Info.Duration) : String.Format(@"{0:mm\:ss}", id3Info.Duration);
+                    string strPlaylistDurationTrimmed = strPlaylistDuration.Substring(strPlaylistDuration.StartsWith("0") ? 1 : 0);
                     song.TimeLengthString = strPlaylistDurationTrimmed;
                     totalDuration += song.TimeLength;
                 }
@@ -1673,8 +1683,8 @@ namespace MP3ListagoWPF.Controllers
 
             SyncInvokeHandler(delegate
             {
-                string totalDurationString = totalDuration.Hours > 0 ? String.Format(@"{0:c}", totalDuration) : String.Format(@"{0:mm\:ss}", totalDuration);
-                string totalDurationStringTrimmed = String.Compare(totalDurationString, "00:00") == 0 ? "0:00" : totalDurationString.TrimStart(new Char[] { '0' }); 
+                string totalDurationString = totalDuration.Hours > 0 ? String.Format(@"{0:c}", TimeSpan.FromSeconds((int)totalDuration.TotalSeconds)) : String.Format(@"{0:mm\:ss}", totalDuration);
+                string totalDurationStringTrimmed = String.Compare(totalDurationString, "00:00") == 0 ? "0:00" : totalDurationString.Substring(totalDurationString.StartsWith("0") ? 1 : 0); 
                 Mp3ListagoViewModel.PlaylistDurationString = totalDurationStringTrimmed;
                 Mp3ListagoViewModel.PlaylistSongs = tempPlaylistSongs;
                 Mp3ListagoViewModel.IsTaskInProgress = false;
