@@ -101,7 +101,7 @@ namespace MP3LisTaGo
 						                            AppStrings.TitleErrorSavingProject );
 						return;
 					}
-					if( folderBrowserDialog.SelectedPath.ToLower().Contains( _dataModel.ProjectsFolder.ToLower() ) )
+					if( CPath.GetPathAsFolder( folderBrowserDialog.SelectedPath ).ToLower().StartsWith( CPath.GetPathAsFolder( _dataModel.ProjectsFolder ).ToLower() ) )
 					{
 						MessageHandler.ShowMessage( AppStrings.ErrorSourceFolderWithinProject,
 													AppStrings.TitleErrorSavingProject );

@@ -907,7 +907,7 @@ namespace MP3LisTaGo
             {
                 foreach (string dir in theArgs._folders)
                 {
-                    if (!dir.ToLower().Contains(_dataModel.ProjectsFolder.ToLower()))
+                    if (!CPath.GetPathAsFolder(dir).ToLower().StartsWith(CPath.GetPathAsFolder(_dataModel.ProjectsFolder).ToLower()))
                     {
                         GetSourceFiles(dir);
                     }
@@ -983,7 +983,7 @@ namespace MP3LisTaGo
             CPath.LopOffLastItem(filePath, ref _fileName);
             string _ext = Path.GetExtension(_fileName);
 
-            if (_dataModel.IsNumbered.IsMatch(_fileName) || string.Compare(_ext.ToLower(), ".mp3") != 0 || filePath.ToLower().Contains(_dataModel.ProjectsFolder.ToLower()))
+            if (_dataModel.IsNumbered.IsMatch(_fileName) || string.Compare(_ext.ToLower(), ".mp3") != 0 || CPath.GetPathAsFolder(filePath).ToLower().StartsWith(CPath.GetPathAsFolder(_dataModel.ProjectsFolder).ToLower()))
                 return false;
             else
                 return true;
@@ -1003,7 +1003,7 @@ namespace MP3LisTaGo
             {
                 if (Directory.Exists(dd))
                 {
-                    if (!dd.ToLower().Contains(_dataModel.ProjectsFolder.ToLower()))
+                    if (!CPath.GetPathAsFolder(dd).ToLower().StartsWith(CPath.GetPathAsFolder(_dataModel.ProjectsFolder).ToLower()))
                     {
                         _dirs.Add(dd);
                     }
@@ -1012,7 +1012,7 @@ namespace MP3LisTaGo
                 {
                     String _pathOnly = CPath.LopOffLastItem(dd);
 
-                    if (!_pathOnly.ToLower().Contains(_dataModel.ProjectsFolder.ToLower()))
+                    if (!CPath.GetPathAsFolder(_pathOnly).ToLower().StartsWith(CPath.GetPathAsFolder(_dataModel.ProjectsFolder).ToLower()))
                     {
                         _files.Add(dd);
                     }

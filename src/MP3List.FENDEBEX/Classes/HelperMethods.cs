@@ -186,6 +186,18 @@ namespace MP3ListagoWPF.Classes
 
 
         /// <summary>
+        /// Checks whether a path is a folder itself or lies within it.
+        /// </summary>
+        /// <param name="path">Path to check</param>
+        /// <param name="folder">Folder</param>
+        /// <returns>True/false</returns>
+        public static bool IsPathWithinFolder(string path, string folder)
+        {
+            return GetPathAsFolder(path).ToLower().StartsWith(GetPathAsFolder(folder).ToLower());
+        }
+
+
+        /// <summary>
         /// Removes the file name or last folder from the end of a path, and passes back the removed section.
         /// </summary>
         /// <param name="strPath">Path to process</param>

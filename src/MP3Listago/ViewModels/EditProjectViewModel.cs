@@ -133,7 +133,7 @@ namespace MP3ListagoWPF.ViewModels
             {
                 if (value)
                 {
-                    if (_currentProjectCDSize > 700 && _currentProjectCDSize < 4300)
+                    if (_currentProjectCDSize > 700)
                     {
                         MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject, AppStrings.ErrorCantChangeCDType, _editProjectView);
                         return;
@@ -425,34 +425,35 @@ namespace MP3ListagoWPF.ViewModels
             // browse for folder command
             BrowseForFolderCommand = new CommandBase((arg) =>
             {
-                FolderBrowserDialog dialog = new FolderBrowserDialog();
-                dialog.Description = AppStrings.ChooseDefaultSourceFolderMessage;
+                using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+                {
+                    dialog.Description = AppStrings.ChooseDefaultSourceFolderMessage;
                 
 
-                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                {
-                    if (string.IsNullOrEmpty(dialog.SelectedPath))
+                    if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
-                            AppStrings.ErrorDidNotChooseDefaultSongFolder, _editProjectView);
-                        return;
+                        if (string.IsNullOrEmpty(dialog.SelectedPath))
+                        {
+                            MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
+                                AppStrings.ErrorDidNotChooseDefaultSongFolder, _editProjectView);
+                            return;
+                        }
+                        else if (HelperMethods.ContainsIllegalCharacters(dialog.SelectedPath))
+                        {
+                            MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
+                                AppStrings.ErrorInvalidChars, _editProjectView);
+                            return;
+                        }
+                        else if (new Uri(dialog.SelectedPath).IsUnc) // unc folder
+                        {
+                            MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
+                                        AppStrings.ErrorUNCFoldersNotSupported, _editProjectView);
+                            return;
+                        }
+                        else
+                            DefaultSourceFolder = dialog.SelectedPath;
                     }
-                    else if (HelperMethods.ContainsIllegalCharacters(dialog.SelectedPath))
-                    {
-                        MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
-                            AppStrings.ErrorInvalidChars, _editProjectView);
-                        return;
-                    }
-                    else if (new Uri(dialog.SelectedPath).IsUnc) // unc folder
-                    {
-                        MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingProject,
-                                    AppStrings.ErrorUNCFoldersNotSupported, _editProjectView);
-                        return;
-                    }
-                    else
-                        DefaultSourceFolder = dialog.SelectedPath;
                 }
-                           
             }, (arg) =>
             {
                 return true;

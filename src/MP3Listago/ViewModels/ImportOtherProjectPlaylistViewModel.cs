@@ -120,7 +120,8 @@ namespace MP3ListagoWPF.ViewModels
             
             foreach (CDProject cdProject in Mp3ListagoViewModel.ProjectList)
             {
-                if (cdProject.Name != Mp3ListagoViewModel.SelectedProject.Name && Directory.GetDirectories(cdProject.RootFolder).Length > 0)
+                if (cdProject.Name != Mp3ListagoViewModel.SelectedProject.Name && Directory.Exists(cdProject.RootFolder)
+                    && Directory.GetDirectories(cdProject.RootFolder).Length > 0)
                     tempList.Add(cdProject);
             }
 

@@ -119,14 +119,14 @@ namespace MP3ListagoWPF.ViewModels
                         }
 
                         // Check to see if the project name exists already.
-                        if (Directory.Exists(Path.Combine(DataModel.ProjectsFolder, ProjectNameText)))
+                        if (this.Mp3ListagoViewModel.ProjectList.Any(project => string.Compare(project.Name, ProjectNameText, true) == 0))
                         {
                             MessageHandler.ShowMessageBox(MP3ListagoWPF.Resources.AppStrings.TitleErrorCreatingProject, string.Format(MP3ListagoWPF.Resources.AppStrings.ErrorProjectNameAlreadyExists, ProjectNameText), this._createProjectView);
                             return;
                         }
                                                 
                         // Check to see if the default source folder is contained within the projects folder.
-                        if (DefaultSourceFolder.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                        if (HelperMethods.IsPathWithinFolder(DefaultSourceFolder, DataModel.ProjectsFolder))
                         {
                             MessageHandler.ShowMessageBox(MP3ListagoWPF.Resources.AppStrings.TitleErrorCreatingProject, MP3ListagoWPF.Resources.AppStrings.ErrorSourceFolderWithinProject, this._createProjectView);
                             return;

@@ -85,6 +85,8 @@ namespace MP3ListagoWPF.Views
                         catch (Exception ex)
                         {
                             ErrorLogging.WriteToLog(ex);
+                            viewModel.SetID3FieldsBlank();
+                            viewModel.CanUseId3Controls = false;
                         }
                     }
                     else // There is more than one song selected.

@@ -814,7 +814,7 @@ namespace MP3ListagoWPF.ViewModels
 
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    if (!dlg.FileName.EndsWith(".m3u"))
+                    if (!dlg.FileName.EndsWith(".m3u", StringComparison.OrdinalIgnoreCase))
                     {
                         MessageHandler.ShowMessageBox(Resources.AppStrings.TitlePlaylistError,
                             Resources.AppStrings.ErrorInvalidM3UFile);
@@ -840,7 +840,7 @@ namespace MP3ListagoWPF.ViewModels
             List<CDProject> otherProjects = new List<CDProject>();
             foreach (CDProject project in ProjectList)
             {
-                if (project.Name != SelectedProject.Name)
+                if (project.Name != SelectedProject.Name && Directory.Exists(project.RootFolder))
                 {
                     List<string> projectPlaylists = new List<string>(Directory.GetDirectories(project.RootFolder));
                     if (projectPlaylists.Count > 0)
@@ -1145,7 +1145,7 @@ namespace MP3ListagoWPF.ViewModels
                         MessageHandler.ShowMessageBox(Resources.AppStrings.TitleErrorUNCPathsNotSupported,
                             Resources.AppStrings.ErrorUNCFoldersNotSupported);
                     }
-                    else if (dlg.SelectedPath.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                    else if (HelperMethods.IsPathWithinFolder(dlg.SelectedPath, DataModel.ProjectsFolder))
                     {
                         MessageHandler.ShowMessageBox(Resources.AppStrings.TitleSourceFolderError,
                             Resources.AppStrings.ErrorSourceFolderWithinProject);
@@ -1279,16 +1279,17 @@ namespace MP3ListagoWPF.ViewModels
 
         private void ProcessM3UFile(string filePath)
         {
+            TextReader tr = null;
             try
             {
-                if (filePath.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                if (HelperMethods.IsPathWithinFolder(filePath, DataModel.ProjectsFolder))
                 {
                     MessageHandler.ShowMessageBox(Resources.AppStrings.TitlePlaylistError,
                         Resources.AppStrings.ErrorM3UFromAnotherProject);
                 }
                 else  // Ok.
                 {
-                    TextReader tr = new StreamReader(filePath);
+                    tr = new StreamReader(filePath);
                     string path = String.Empty;
                     string rootFolder = HelperMethods.LopOffLastItemInPath(filePath, out path);
                     string curLine;
@@ -1346,6 +1347,10 @@ namespace MP3ListagoWPF.ViewModels
             catch (Exception exception)
             {
                 ErrorLogging.WriteToLog(exception);
+                if (tr != null)
+                {
+                    tr.Close();
+                }
                 MessageHandler.ShowMessageBox(Resources.AppStrings.TitlePlaylistError,
                     Resources.AppStrings.ErrorReadingM3UFile);
             }
@@ -1588,7 +1593,7 @@ namespace MP3ListagoWPF.ViewModels
 
                     //if you've dropped a single m3u file, process dropped files as a m3u file
                     bool processedAsM3u = false;
-                    if ((filePaths.Count() == 1) && (filePaths[0].EndsWith(".m3u")))
+                    if ((filePaths.Count() == 1) && (filePaths[0].EndsWith(".m3u", StringComparison.OrdinalIgnoreCase)))
                     {
                         processedAsM3u = true;
                         this.ProcessM3UFile(filePaths[0]);

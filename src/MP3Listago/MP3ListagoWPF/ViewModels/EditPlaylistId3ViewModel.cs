@@ -320,7 +320,7 @@ namespace MP3ListagoWPF.ViewModels
                string tmpTrackNumber = TrackNumberV1.Trim();
                if ((DataModel.IsOneOrMoreNumbers.IsMatch(tmpTrackNumber)))
                {
-                  ultraID3.ID3v1Tag.SetTrackNum(TrackNumberV1);
+                  ultraID3.ID3v1Tag.SetTrackNum(tmpTrackNumber);
                }
                else
                {
@@ -365,7 +365,7 @@ namespace MP3ListagoWPF.ViewModels
                string tmpTrackNumber = TrackNumberV2.Trim();
                if ((DataModel.IsOneOrMoreNumbers.IsMatch(tmpTrackNumber)))
                {
-                  ultraID3.ID3v23Tag.SetTrackNum(TrackNumberV2);
+                  ultraID3.ID3v23Tag.SetTrackNum(tmpTrackNumber);
                }
                else
                {
@@ -559,17 +559,17 @@ namespace MP3ListagoWPF.ViewModels
                return;
             }
 
-            // does playlist name already exist?
-            if (Directory.Exists(Path.Combine(Mp3ListagoViewModel.SelectedProject.RootFolder, PlaylistNameText)))
-            {
-               MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingPlaylist, String.Format(AppStrings.ErrorPlaylistAlreadyExists, PlaylistNameText));
-               return;
-            }
-
             // does playlist name contains illegal characters?
             if (HelperMethods.ContainsIllegalNameCharacters(PlaylistNameText))
             {
                MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingPlaylist, AppStrings.ErrorPlaylistRenameInvalidChars);
+               return;
+            }
+
+            // does playlist name already exist?
+            if (Directory.Exists(Path.Combine(Mp3ListagoViewModel.SelectedProject.RootFolder, PlaylistNameText)))
+            {
+               MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingPlaylist, String.Format(AppStrings.ErrorPlaylistAlreadyExists, PlaylistNameText));
                return;
             }
 

@@ -1397,7 +1397,7 @@ namespace MP3ListagoWPF.Controllers
                 }
                 foreach (var folder in folders)
                 {
-                    if (!folder.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                    if (!HelperMethods.IsPathWithinFolder(folder, DataModel.ProjectsFolder))
                     {
                         GetSourceFiles(folder);
                     }
@@ -1519,7 +1519,7 @@ namespace MP3ListagoWPF.Controllers
             {
                 string justFileDir = string.Empty;
                 HelperMethods.LopOffLastItemInPath(filePath, out justFileDir);
-                if (!DataModel.IsNumbered.IsMatch(justFileDir) && !filePath.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                if (!DataModel.IsNumbered.IsMatch(justFileDir) && !HelperMethods.IsPathWithinFolder(filePath, DataModel.ProjectsFolder))
                 {
                     return true;
                 }
@@ -1545,7 +1545,7 @@ namespace MP3ListagoWPF.Controllers
             {
                 if (Directory.Exists(element))
                 {
-                    if (!element.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                    if (!HelperMethods.IsPathWithinFolder(element, DataModel.ProjectsFolder))
                     {
                         folders.Add(element);
                     }
@@ -1553,7 +1553,7 @@ namespace MP3ListagoWPF.Controllers
                 else
                 {
                     var containingFolder = HelperMethods.LopOffLastItemInPath(element);
-                    if (!containingFolder.ToLower().Contains(DataModel.ProjectsFolder.ToLower()))
+                    if (!HelperMethods.IsPathWithinFolder(containingFolder, DataModel.ProjectsFolder))
                     {
                         files.Add(element);
                     }
