@@ -17,7 +17,7 @@ namespace MP3ListagoWPF.Controllers
     /// This class provides the edit ID3 playlist controller. It is responsible for
     /// saving a playlist in the background bypassing the UI thread.
     /// </summary>
-    internal class EditPlaylistID3Controller : ControllerBase
+    internal class EditPlaylistId3Controller : ControllerBase
     {
         #region Events
 
@@ -30,23 +30,23 @@ namespace MP3ListagoWPF.Controllers
         #region Constructor
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="EditPlaylistID3Controller" /> class.
+        /// Initializes a new instance of the <see cref="EditPlaylistId3Controller" /> class.
         /// </summary>
-        /// <param name="editPlaylistID3ViewModel">The edit ID3 playlist view model</param>
+        /// <param name="editPlaylistId3ViewModel">The edit ID3 playlist view model</param>
         /// <param name="dataModel">The data model</param>
-        public EditPlaylistID3Controller(EditPlaylistId3ViewModel editPlaylistID3ViewModel, DataModel dataModel) :
-            base(editPlaylistID3ViewModel)
+        public EditPlaylistId3Controller(EditPlaylistId3ViewModel editPlaylistId3ViewModel, DataModel dataModel) :
+            base(editPlaylistId3ViewModel)
         {
-            this.EditPlaylistID3ViewModel = editPlaylistID3ViewModel;
+            this.EditPlaylistId3ViewModel = editPlaylistId3ViewModel;
             this.DataModel = dataModel;
         }
         #endregion Constructor
 
         #region Properties
         /// <summary>
-        /// Gets or sets the EditPlaylistID3ViewModel.
+        /// Gets or sets the EditPlaylistId3ViewModel.
         /// </summary>
-        public EditPlaylistId3ViewModel EditPlaylistID3ViewModel { get; set; }
+        public EditPlaylistId3ViewModel EditPlaylistId3ViewModel { get; set; }
 
         /// <summary>
         /// Gets or sets the DataModel.
@@ -62,12 +62,12 @@ namespace MP3ListagoWPF.Controllers
         /// </summary>
         public void SavePlaylist()
         {
-            if (this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.IsCurrentPlaylistFolderReady())
+            if (this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.IsCurrentPlaylistFolderReady())
             {
                 this.SyncInvokeHandler(() =>
                 {
-                    this.EditPlaylistID3ViewModel.CanUseId3Controls = false;
-                    this.EditPlaylistID3ViewModel.IsTaskInProgress = true;
+                    this.EditPlaylistId3ViewModel.CanUseId3Controls = false;
+                    this.EditPlaylistId3ViewModel.IsTaskInProgress = true;
                 });
 
                 // Check to see if any files in the playlist are currently in use.
@@ -88,12 +88,12 @@ namespace MP3ListagoWPF.Controllers
                     try
                     {
                         // Rename all the files in the cd playlist folder.
-                        foreach (Song song in this.EditPlaylistID3ViewModel.PlaylistSongs)
+                        foreach (Song song in this.EditPlaylistId3ViewModel.PlaylistSongs)
                         {
                             if (File.Exists(song.FullPath))
                             {
                                 // Work out the song's new track number.
-                                int trackNumberToSet = this.EditPlaylistID3ViewModel.PlaylistSongs.IndexOf(song) + 1;
+                                int trackNumberToSet = this.EditPlaylistId3ViewModel.PlaylistSongs.IndexOf(song) + 1;
 
                                 // Change the file name.
                                 string destinationFileName = string.Empty;
@@ -114,15 +114,15 @@ namespace MP3ListagoWPF.Controllers
                             }
                         }
 
-                        if (this.EditPlaylistID3ViewModel.SongsToRemove.Count > 0)
+                        if (this.EditPlaylistId3ViewModel.SongsToRemove.Count > 0)
                         {
                             // Delete the songs to remove, then clear the list.
-                            foreach (Song song in this.EditPlaylistID3ViewModel.SongsToRemove)
+                            foreach (Song song in this.EditPlaylistId3ViewModel.SongsToRemove)
                             {
                                 File.Delete(song.FullPath);
                             }
 
-                            this.EditPlaylistID3ViewModel.SongsToRemove.Clear();
+                            this.EditPlaylistId3ViewModel.SongsToRemove.Clear();
                         }
                     }
                     catch (Exception ex)
@@ -132,11 +132,11 @@ namespace MP3ListagoWPF.Controllers
 
                         // Raise an error and cleanup.
                         this.ReloadPlaylistSongs();
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.PlaylistSongs = this.EditPlaylistID3ViewModel.PlaylistSongs;
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.CallOnPropertyChanged("PlaylistSongs");
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.UpdateProjectSizeString();
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.ProgressBarText = string.Empty;
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.UpdateTrackDurations();
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.PlaylistSongs = this.EditPlaylistId3ViewModel.PlaylistSongs;
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.CallOnPropertyChanged("PlaylistSongs");
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.UpdateProjectSizeString();
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.ProgressBarText = string.Empty;
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.UpdateTrackDurations();
                         this.SyncInvokeHandler(() =>
                         {
                             SavePlaylistArgs savePlaylistArgs = new SavePlaylistArgs(false, true);
@@ -148,9 +148,9 @@ namespace MP3ListagoWPF.Controllers
                     {
                         this.ReloadPlaylistSongs();
 
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.PlaylistSongs = this.EditPlaylistID3ViewModel.PlaylistSongs;
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.CallOnPropertyChanged("PlaylistSongs");
-                        this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.UpdateProjectSizeString();
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.PlaylistSongs = this.EditPlaylistId3ViewModel.PlaylistSongs;
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.CallOnPropertyChanged("PlaylistSongs");
+                        this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.UpdateProjectSizeString();
                         this.UpdateTrackDurations();
 
                         this.SyncInvokeHandler(() =>
@@ -179,11 +179,11 @@ namespace MP3ListagoWPF.Controllers
         private void ReloadPlaylistSongs()
         {
             // Delete any non mp3 files in the current playlist folder.
-            this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.Mp3ListagoController.DeleteNonMP3FilesInDirectory(DataModel.CurrentDestinationPlaylistFolder);
+            this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.Mp3ListagoController.DeleteNonMP3FilesInDirectory(DataModel.CurrentDestinationPlaylistFolder);
 
             this.SyncInvokeHandler(() =>
             {
-                this.EditPlaylistID3ViewModel.PlaylistSongs.Clear();
+                this.EditPlaylistId3ViewModel.PlaylistSongs.Clear();
             });
 
             // Get the current cd playlist from the folder.
@@ -208,7 +208,7 @@ namespace MP3ListagoWPF.Controllers
                     }
                 }
 
-                this.EditPlaylistID3ViewModel.PlaylistSongs = tempSongList;
+                this.EditPlaylistId3ViewModel.PlaylistSongs = tempSongList;
             }
         }
         #endregion ReloadPlaylistSongs
@@ -219,7 +219,7 @@ namespace MP3ListagoWPF.Controllers
         /// </summary>
         public void UpdateTrackDurations()
         {
-            ObservableCollection<Song> tempPlaylistSongs = new ObservableCollection<Song>(this.EditPlaylistID3ViewModel.PlaylistSongs);
+            ObservableCollection<Song> tempPlaylistSongs = new ObservableCollection<Song>(this.EditPlaylistId3ViewModel.PlaylistSongs);
 
             // Update the song durations.
             TimeSpan totalDuration = new TimeSpan();
@@ -261,13 +261,13 @@ namespace MP3ListagoWPF.Controllers
                 }
 
                 // Update the edit ID3 playlist view model.
-                this.EditPlaylistID3ViewModel.PlaylistDurationString = playlistDurationString;
+                this.EditPlaylistId3ViewModel.PlaylistDurationString = playlistDurationString;
 
                 // Also update the main view model's playlist duration.
-                this.EditPlaylistID3ViewModel.Mp3ListagoViewModel.PlaylistDurationString = playlistDurationString;
+                this.EditPlaylistId3ViewModel.Mp3ListagoViewModel.PlaylistDurationString = playlistDurationString;
 
                 // Update the local playlist songs on the view model.
-                this.EditPlaylistID3ViewModel.PlaylistSongs = tempPlaylistSongs;
+                this.EditPlaylistId3ViewModel.PlaylistSongs = tempPlaylistSongs;
             });
         }
         #endregion UpdateTrackDurations
@@ -286,15 +286,15 @@ namespace MP3ListagoWPF.Controllers
            List<Song> songs = new List<Song>();
 
             // grab the songs from the current playlist.
-            if (EditPlaylistID3ViewModel.PlaylistSongs.Count > 0)
+            if (EditPlaylistId3ViewModel.PlaylistSongs.Count > 0)
             {
-                songs.AddRange(EditPlaylistID3ViewModel.PlaylistSongs);
+                songs.AddRange(EditPlaylistId3ViewModel.PlaylistSongs);
             }
 
             // grab the songs from the songs to remove list.
-            if (EditPlaylistID3ViewModel.SongsToRemove.Count > 0)
+            if (EditPlaylistId3ViewModel.SongsToRemove.Count > 0)
             {
-                songs.AddRange(EditPlaylistID3ViewModel.SongsToRemove);
+                songs.AddRange(EditPlaylistId3ViewModel.SongsToRemove);
             }
 
             // If no songs were found then return false.

@@ -28,7 +28,7 @@ namespace MP3ListagoWPF.ViewModels
    {
       #region Public Properties
       public Mp3ListagoViewModel    Mp3ListagoViewModel        { get; set; }
-      public EditPlaylistID3Controller EditPlaylistID3Controller { get; set; }
+      public EditPlaylistId3Controller EditPlaylistId3Controller { get; set; }
       public DataModel              DataModel                  { get; set; }
       public TextBox                RenamePlaylistTextBox      { get; set; }
       public List<Song>             SongsToRemove
@@ -68,7 +68,7 @@ namespace MP3ListagoWPF.ViewModels
          PlaylistTextBlockVisibility         = Visibility.Visible;
          PlaylistTextBoxVisibility           = Visibility.Collapsed;
          DataModel                           = dataModel;
-         EditPlaylistID3Controller           = new EditPlaylistID3Controller(this, DataModel);
+         EditPlaylistId3Controller           = new EditPlaylistId3Controller(this, DataModel);
          PlaylistSongs                       = new ObservableCollection<Song>();
          _songsToRemove                      = new List<Song>();
          _songsMovedUpOrDown                 = false;
@@ -627,8 +627,8 @@ namespace MP3ListagoWPF.ViewModels
          if ((SongsToRemove.Count > 0) ||
              (_songsMovedUpOrDown))
          {
-            EditPlaylistID3Controller.SavePlaylistComplete += new EventHandler<SavePlaylistArgs>(OnSavePlaylistComplete);
-            Thread thread = new Thread(new ThreadStart(EditPlaylistID3Controller.SavePlaylist));
+            EditPlaylistId3Controller.SavePlaylistComplete += new EventHandler<SavePlaylistArgs>(OnSavePlaylistComplete);
+            Thread thread = new Thread(new ThreadStart(EditPlaylistId3Controller.SavePlaylist));
             thread.Start();
          }
          else
@@ -659,7 +659,7 @@ namespace MP3ListagoWPF.ViewModels
             MessageHandler.ShowMessageBox(AppStrings.TitleErrorSavingPlaylist, AppStrings.ErrorProblemSavingPlaylistChanges);
          }
 
-         EditPlaylistID3Controller.SavePlaylistComplete -= new EventHandler<SavePlaylistArgs>(OnSavePlaylistComplete);
+         EditPlaylistId3Controller.SavePlaylistComplete -= new EventHandler<SavePlaylistArgs>(OnSavePlaylistComplete);
          SetActiveContentCommand.Execute(null);
       }
 
