@@ -57,19 +57,19 @@ namespace MP3ListagoWPF.Classes
 
                     if (projectFileArgs._isRewriteRequired)
                     {
-                        string str1 = string.Empty;
-                        string str2 = string.Empty;
+                        string missingRootFolderProjects = string.Empty;
+                        string missingSourceFolderProjects = string.Empty;
 
                         if (projectFileArgs._isProjectFolderMissing)
                         {
-                            str1 = projectFileArgs._projectsMissingRootFolder.Substring(0, projectFileArgs._projectsMissingRootFolder.Length - 2);
-                            MessageHandler.ShowMessageBox(AppStrings.TitleProjectError, string.Format(AppStrings.ErrorProjectsWillBeRemoved, str1)); 
+                            missingRootFolderProjects = projectFileArgs._projectsMissingRootFolder.Substring(0, projectFileArgs._projectsMissingRootFolder.Length - 2);
+                            MessageHandler.ShowMessageBox(AppStrings.TitleProjectError, string.Format(AppStrings.ErrorProjectsWillBeRemoved, missingRootFolderProjects)); 
                         }
 
                         if (projectFileArgs._isDefaultSourceFolderMissing)
                         {
-                            str2 = projectFileArgs._projectsMissingDefaultSourceFolder.Substring(0, projectFileArgs._projectsMissingDefaultSourceFolder.Length - 2);
-                            MessageHandler.ShowMessageBox(AppStrings.TitleProjectError, string.Format(AppStrings.ErrorDefaultSourceFolderMissing, str2));                           
+                            missingSourceFolderProjects = projectFileArgs._projectsMissingDefaultSourceFolder.Substring(0, projectFileArgs._projectsMissingDefaultSourceFolder.Length - 2);
+                            MessageHandler.ShowMessageBox(AppStrings.TitleProjectError, string.Format(AppStrings.ErrorDefaultSourceFolderMissing, missingSourceFolderProjects));                           
                         }
                         Mp3ListagoViewModel.ProjectFilesReaderWriter.RewriteProjectsFile();
                         _projectFileNeedsUpgrading = false;

@@ -765,7 +765,7 @@ namespace MP3ListagoWPF.Controllers
                     hashset.Add(song.FileNameStripped);
                 }
                 // Duplicates first, so that a song both missing and duplicate shows as missing.
-                var taskDuplicates = Task.Factory.StartNew(() => AddToDupicateSongs(selectedFiles, hashset));
+                var taskDuplicates = Task.Factory.StartNew(() => AddToDuplicateSongs(selectedFiles, hashset));
                 var taskMissing = taskDuplicates.ContinueWith(task => AddToMissingSongs(selectedFiles));
                 Task.WaitAll(taskMissing, taskDuplicates);
 
@@ -805,7 +805,7 @@ namespace MP3ListagoWPF.Controllers
         /// </summary>
         /// <param name="selectedSongs">Selected songs.</param>
         /// <param name="destinationSongs">Destination songs.</param>
-        private void AddToDupicateSongs(List<Song> selectedSongs, HashSet<String> destinationSongs)
+        private void AddToDuplicateSongs(List<Song> selectedSongs, HashSet<String> destinationSongs)
         {
             foreach (var song in selectedSongs)
             {

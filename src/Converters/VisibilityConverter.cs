@@ -8,7 +8,7 @@ namespace MP3ListagoWPF.Converters
 {
     public class VisibilityConverter : IValueConverter, IMultiValueConverter
     {
-        #region IValueConvertor Members
+        #region IValueConverter Members
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -52,7 +52,7 @@ namespace MP3ListagoWPF.Converters
 
         #endregion
 
-        #region IValueConvertor Members
+        #region IValueConverter Members
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -62,7 +62,7 @@ namespace MP3ListagoWPF.Converters
 
         #endregion
 
-        #region IMultiValueConvertor Members
+        #region IMultiValueConverter Members
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {

@@ -274,7 +274,7 @@ namespace MP3ListagoWPF.ViewModels
         #region Raidio Buttons
 
         /// <summary>
-        /// Gets or sets CdRaidoButton IsChecked.
+        /// Gets or sets RadioButtonCD IsChecked.
         /// </summary>
         public bool RadioButtonCdChecked
         {
@@ -291,7 +291,7 @@ namespace MP3ListagoWPF.ViewModels
         }
 
         /// <summary>
-        /// Gets or sets DvDRaidoButton IsChecked.
+        /// Gets or sets RadioButtonDVD IsChecked.
         /// </summary>
         public bool RadioButtonDvdChecked
         {
@@ -308,7 +308,7 @@ namespace MP3ListagoWPF.ViewModels
         }
 
         /// <summary>
-        /// Gets or sets OtherDiskRadioButton IsChecked.
+        /// Gets or sets RadioButtonOther IsChecked.
         /// </summary>
         public bool RadioButtonOtherChecked
         {

@@ -470,7 +470,7 @@ namespace MP3ListagoWPF.ViewModels
             {
                for (int listIdx = 0; listIdx < tmpList.Count; ++listIdx)
                {
-                  if (SelectedPlaylistSongs[sel] == (Song)tmpList[listIdx])
+                  if (SelectedPlaylistSongs[sel] == tmpList[listIdx])
                   {
                      if (listIdx == 0)
                      {
@@ -517,7 +517,7 @@ namespace MP3ListagoWPF.ViewModels
             {
                for (int listIdx = (tmpList.Count - 1); listIdx > -1; --listIdx)
                {
-                  if (SelectedPlaylistSongs[sel] == (Song)tmpList[listIdx])
+                  if (SelectedPlaylistSongs[sel] == tmpList[listIdx])
                   {
                      if (listIdx == (tmpList.Count - 1))
                      {

@@ -22,7 +22,7 @@ namespace MP3ListagoWPF.ViewModels
     class Mp3ListagoViewModel : ViewModelBase
     {
         #region Member Variables
-        private readonly object _soureSongListLocker = new object();
+        private readonly object _sourceSongListLocker = new object();
 
         private bool _isUserDragging;
         private bool _isUserDraggingOnSourceBox;
@@ -992,7 +992,7 @@ namespace MP3ListagoWPF.ViewModels
 
         private void PerformRemoveSongsFromSourceListCommand()
         {
-            lock (_soureSongListLocker)
+            lock (_sourceSongListLocker)
             {
                 ObservableCollection<Song> sourceSongList = new ObservableCollection<Song>(SourceSongList);
                 foreach (Song song in SelectedSourceSongs)
@@ -1224,7 +1224,7 @@ namespace MP3ListagoWPF.ViewModels
             // 1 Convert SourceSongList to List<Song> type:
             if (DataModel.SourceSongsToAddFinal.Count > 0)
             {
-                lock (_soureSongListLocker)
+                lock (_sourceSongListLocker)
                 {
                     List<Song> sourceSongList = new List<Song>(SourceSongList);
                     // 2 Convert _sourceSongsToAdd to List<Song> type:

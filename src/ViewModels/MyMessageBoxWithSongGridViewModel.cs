@@ -5,7 +5,7 @@ namespace MP3ListagoWPF.ViewModels
     using HundredMilesSoftware.UltraID3Lib;
 
     /// <summary>
-    /// This class provides the view model for the MessageBoxViewWithSongGrid class.
+    /// This class provides the view model for the MyMessageBoxWithSongGridView class.
     /// </summary>
     internal class MyMessageBoxWithSongGridViewModel : ViewModelBase
     {

@@ -14,13 +14,13 @@ namespace MP3ListagoWPF.ViewModels
 
 		public TellAFriendViewModel(Mp3ListagoViewModel mp3ListagoViewModel, TellAFriendView tellAFriendView)
 		{
-			MP3ListagoViewModel = mp3ListagoViewModel;
+			Mp3ListagoViewModel = mp3ListagoViewModel;
 			_tellAFriendView = tellAFriendView;
 
 			CreateCommands();
 		}
 
-		public Mp3ListagoViewModel MP3ListagoViewModel { get; set; }
+		public Mp3ListagoViewModel Mp3ListagoViewModel { get; set; }
 
 		/// <summary>
 		/// The friend's e-mail address.

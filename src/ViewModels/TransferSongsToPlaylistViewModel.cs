@@ -17,7 +17,7 @@ namespace MP3ListagoWPF.ViewModels {
         private string _selectedPlaylist;
 
         public TransferSongsToPlaylistViewModel(Mp3ListagoViewModel mp3ListagoViewModel, DataModel dataModel, TransferType transferType, List<string> availablePlaylists, TransferSongsToPlaylistView transferSongsToPlaylistView, DialogResultHandler dialogResultHandler) {
-            MP3ListagoViewModel = mp3ListagoViewModel;
+            Mp3ListagoViewModel = mp3ListagoViewModel;
             DataModel = dataModel;
 
             _transferType = transferType;
@@ -42,7 +42,7 @@ namespace MP3ListagoWPF.ViewModels {
             CreateCommands();
         }
 
-        public Mp3ListagoViewModel MP3ListagoViewModel { get; set; }
+        public Mp3ListagoViewModel Mp3ListagoViewModel { get; set; }
         public DataModel DataModel { get; set; }
         public List<string> AvailablePlaylists {
             get { return _availablePlaylists; }
@@ -94,7 +94,7 @@ namespace MP3ListagoWPF.ViewModels {
             YesClicked = new CommandBase(
                 arg => {
                     DataModel.CurrentSourceFolderForMovingCopying = string.Copy(DataModel.CurrentDestinationPlaylistFolder);
-                    DataModel.CurrentDestinationPlaylistFolder = Path.Combine(MP3ListagoViewModel.SelectedProject.RootFolder, SelectedPlaylist);
+                    DataModel.CurrentDestinationPlaylistFolder = Path.Combine(Mp3ListagoViewModel.SelectedProject.RootFolder, SelectedPlaylist);
                     _dialogResultHandler.DialogResults = DialogResults.Yes;
                     _transferSongsToPlaylistView.Close();
                 }, arg => true);
