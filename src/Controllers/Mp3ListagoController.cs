@@ -34,8 +34,8 @@ namespace MP3ListagoWPF.Controllers
         /// <summary>
         /// Create M3U Playlists
         /// </summary>
-        /// <param name="Invoke"></param>
-        public void CreateM3UPlaylists(object Invoke)
+        /// <param name="state">Thread start argument, not used.</param>
+        public void CreateM3UPlaylists(object state)
         {
             var m3uFile = String.Empty;
             TextWriter writer = null;
@@ -88,7 +88,6 @@ namespace MP3ListagoWPF.Controllers
                         }
                         SyncInvokeHandler(threadUpdateDirectoryProgressBar);
 
-                        var dirPath = folder;
                         m3uFile = folder + ".m3u";
                         writer = new StreamWriter(m3uFile,false);   // truncate existing file
                         writer.WriteLine("#EXTM3U");
@@ -108,7 +107,7 @@ namespace MP3ListagoWPF.Controllers
 
                                 writer.WriteLine("#EXTINF:" + songLength + "," + song.FileNameStripped);
                                 var justDirName = String.Empty;
-                                HelperMethods.LopOffLastItemInPath(dirPath, out justDirName);
+                                HelperMethods.LopOffLastItemInPath(folder, out justDirName);
                                 writer.WriteLine(justDirName + @"\" + song.FileName);
                             }
                         }
@@ -259,7 +258,7 @@ namespace MP3ListagoWPF.Controllers
                 ThreadStart threadExceedsDiscLimit = delegate
                 {
                     MessageHandler.ShowMessageBox(Resources.AppStrings.TitleDiscLimitExceeded,
-                        string.Format(Resources.AppStrings.ErrorDiscLimitExceededImport, (selectedFilesSize + currentCDSize - Mp3ListagoViewModel.SelectedProject.MaxSize)).ToString());
+                        string.Format(Resources.AppStrings.ErrorDiscLimitExceededImport, (selectedFilesSize + currentCDSize - Mp3ListagoViewModel.SelectedProject.MaxSize)));
                 };
                 SyncInvokeHandler(threadExceedsDiscLimit);
                 return;
@@ -289,65 +288,49 @@ namespace MP3ListagoWPF.Controllers
 
             var dlgMessage = string.Empty;
             var dlgTitle = string.Empty;
+            var transferredFiles = new List<Song>();
+            try
             {
-                var transferredFiles = new List<Song>();
-                try
+                var songCount = files.Count;
+                var songCounter = 1;
+                var text = string.Empty;
+                foreach (var file in files)
                 {
-                    var songCount = files.Count;
-                    var songCounter = 1;
-                    var text = string.Empty;
-                    foreach (var file in files)
+                    if (Mp3ListagoViewModel.CancelTransferClicked)
                     {
-                        if (Mp3ListagoViewModel.CancelTransferClicked)
-                        {
-                            throw new Exception("Transfer Cancelled");
-                        }
-                        var copyDestination = string.Empty;
-                        HelperMethods.LopOffLastItemInPath(file, out copyDestination);
-                        text = string.Format(Resources.AppStrings.CopyingSongs, songCounter.ToString(),
-                            songCount, songCounter.ToString(), songCount);
-                        var count = songCounter;
-                        var copyText = text;
-                        SyncInvokeHandler(delegate
-                        {
-                            UpdateProgressBar(songCount, 0, count, copyText);
-                        });
-                        File.Copy(file, Path.Combine(newPlaylistPath, copyDestination));
-                        transferredFiles.Add(new Song(file));
-                        songCounter++;
+                        throw new Exception("Transfer Cancelled");
                     }
-                }
-                catch (Exception ex)
-                {
-                    var wasTransferCancelled = false;
-                    dlgMessage = Resources.AppStrings.MsgBoxWithSongList_UntransferredFilesImportCancel;
-                    dlgTitle = Resources.AppStrings.MsgBoxWithSongList_UntransferredFilesCancel;
-                    if (string.Compare(ex.Message, "Transfer Cancelled") == 0)
-                    {
-                        wasTransferCancelled = true;
-                    }
-                    else {
-                        ErrorLogging.WriteToLog(ex);
-                    }
-                    var untransferredFiles = new List<Song>();
-                    untransferredFiles = BuildUntransferredFilesList(transferredFiles, selectedFiles, wasTransferCancelled);
+                    var copyDestination = string.Empty;
+                    HelperMethods.LopOffLastItemInPath(file, out copyDestination);
+                    text = string.Format(Resources.AppStrings.CopyingSongs, songCounter.ToString(),
+                        songCount, songCounter.ToString(), songCount);
                     SyncInvokeHandler(delegate
                     {
-                        Mp3ListagoViewModel.ProgressBarText = Resources.AppStrings.TransferCancelledProgressTextLowercase;
-                        MessageHandler.ShowMessageBoxWithSongList(untransferredFiles, dlgTitle, dlgMessage);
-                        UpdateProgressBar(Mp3ListagoViewModel.ProgressBarMaximum, 0, Mp3ListagoViewModel.ProgressBarMaximum, string.Empty);
-                        Mp3ListagoViewModel.PlaylistHandler.RefreshSelectPlaylistComboBox(newPlaylistName);
-                        Mp3ListagoViewModel.ProgressBarText = Resources.AppStrings.ProgressUpdatingTrackDurations;
-                        Mp3ListagoViewModel.UpdateTrackDurations();
-                        Mp3ListagoViewModel.ProgressBarText = string.Empty;
-                        Mp3ListagoViewModel.IsTaskInProgress = false;
-                        Mp3ListagoViewModel.EnableCancelButton = false;
-                        Mp3ListagoViewModel.IsPlaylistSongsRefreshing = false;
+                        UpdateProgressBar(songCount, 0, songCounter, text);
                     });
-                    return;
+                    File.Copy(file, Path.Combine(newPlaylistPath, copyDestination));
+                    transferredFiles.Add(new Song(file));
+                    songCounter++;
                 }
+            }
+            catch (Exception ex)
+            {
+                var wasTransferCancelled = false;
+                dlgMessage = Resources.AppStrings.MsgBoxWithSongList_UntransferredFilesImportCancel;
+                dlgTitle = Resources.AppStrings.MsgBoxWithSongList_UntransferredFilesCancel;
+                if (string.Compare(ex.Message, "Transfer Cancelled") == 0)
+                {
+                    wasTransferCancelled = true;
+                }
+                else {
+                    ErrorLogging.WriteToLog(ex);
+                }
+                var untransferredFiles = BuildUntransferredFilesList(transferredFiles, selectedFiles, wasTransferCancelled);
                 SyncInvokeHandler(delegate
                 {
+                    Mp3ListagoViewModel.ProgressBarText = Resources.AppStrings.TransferCancelledProgressTextLowercase;
+                    MessageHandler.ShowMessageBoxWithSongList(untransferredFiles, dlgTitle, dlgMessage);
+                    UpdateProgressBar(Mp3ListagoViewModel.ProgressBarMaximum, 0, Mp3ListagoViewModel.ProgressBarMaximum, string.Empty);
                     Mp3ListagoViewModel.PlaylistHandler.RefreshSelectPlaylistComboBox(newPlaylistName);
                     Mp3ListagoViewModel.ProgressBarText = Resources.AppStrings.ProgressUpdatingTrackDurations;
                     Mp3ListagoViewModel.UpdateTrackDurations();
@@ -355,10 +338,21 @@ namespace MP3ListagoWPF.Controllers
                     Mp3ListagoViewModel.IsTaskInProgress = false;
                     Mp3ListagoViewModel.EnableCancelButton = false;
                     Mp3ListagoViewModel.IsPlaylistSongsRefreshing = false;
-                    MessageHandler.ShowMessageBox(Resources.AppStrings.ImportCompleteSuccessTitle,
-                        string.Format(Resources.AppStrings.ImportCompleteSuccessMessage, newPlaylistName));
                 });
+                return;
             }
+            SyncInvokeHandler(delegate
+            {
+                Mp3ListagoViewModel.PlaylistHandler.RefreshSelectPlaylistComboBox(newPlaylistName);
+                Mp3ListagoViewModel.ProgressBarText = Resources.AppStrings.ProgressUpdatingTrackDurations;
+                Mp3ListagoViewModel.UpdateTrackDurations();
+                Mp3ListagoViewModel.ProgressBarText = string.Empty;
+                Mp3ListagoViewModel.IsTaskInProgress = false;
+                Mp3ListagoViewModel.EnableCancelButton = false;
+                Mp3ListagoViewModel.IsPlaylistSongsRefreshing = false;
+                MessageHandler.ShowMessageBox(Resources.AppStrings.ImportCompleteSuccessTitle,
+                    string.Format(Resources.AppStrings.ImportCompleteSuccessMessage, newPlaylistName));
+            });
         }
         
         /// <summary>
@@ -801,7 +795,7 @@ namespace MP3ListagoWPF.Controllers
         }
 
         /// <summary>
-        /// Adds dupicate song to the Duplicates List when it already exists in the current playlist.
+        /// Adds a duplicate song to the Duplicates List when it already exists in the current playlist.
         /// </summary>
         /// <param name="selectedSongs">Selected songs.</param>
         /// <param name="destinationSongs">Destination songs.</param>
@@ -1069,11 +1063,9 @@ namespace MP3ListagoWPF.Controllers
 
                             text = string.Format(Resources.AppStrings.CopyingSongs, songCounter.ToString(),
                                 (theSelectedFileCount - DataModel.DuplicatesAndMissingFiles.Count).ToString());
-                            var copySongCount = songCounter;
-                            var copyText = text;
                             SyncInvokeHandler(delegate
                             {
-                                UpdateProgressBar(theSelectedFileCount - DataModel.DuplicatesAndMissingFiles.Count, 0, copySongCount, copyText);
+                                UpdateProgressBar(theSelectedFileCount - DataModel.DuplicatesAndMissingFiles.Count, 0, songCounter, text);
                             });
                             File.Copy(song.FullPath, songDestinationFilePath);
                             transferredFiles.Add(song);
@@ -1132,8 +1124,7 @@ namespace MP3ListagoWPF.Controllers
                 {
                     RenameExistingFilesInCDFolder(DataModel.CurrentSourceFolderForMovingCopying, true, transferType, false);
                 }
-                var untransferredFiles = new List<Song>();
-                untransferredFiles = BuildUntransferredFilesList(transferredFiles, selectedFiles, wasTransferCancelled);
+                var untransferredFiles = BuildUntransferredFilesList(transferredFiles, selectedFiles, wasTransferCancelled);
                 
                 SyncInvokeHandler(delegate
                 {                  
@@ -1192,7 +1183,7 @@ namespace MP3ListagoWPF.Controllers
         }
 
         /// <summary>
-        /// Writes the file I.d.3 data.
+        /// Writes the file's ID3 data.
         /// </summary>
         /// <param name="file">File.</param>
         private void WriteFileID3Data(string file)
@@ -1295,10 +1286,9 @@ namespace MP3ListagoWPF.Controllers
                         writer.Close();
                         throw new Exception("Temp Playlist Creation Cancelled");
                     }
-                    var count = songCounter;
                     SyncInvokeHandler(delegate
                     {
-                        UpdateProgressBar(playlistFiles.Count, 0, count, Resources.AppStrings.GeneratingTempPlaylist);
+                        UpdateProgressBar(playlistFiles.Count, 0, songCounter, Resources.AppStrings.GeneratingTempPlaylist);
                     });
 
                     intLength = 0;
@@ -1670,9 +1660,9 @@ namespace MP3ListagoWPF.Controllers
                 {
                     id3Info.Read(song.FullPath);
                     song.TimeLength = id3Info.Duration;
-                    string strPlaylistDuration = id3Info.Duration.Hours > 0 ? String.Format(@"{0:hh\:mm\:ss}", id3Info.Duration) : String.Format(@"{0:mm\:ss}", id3Info.Duration);
-                    string strPlaylistDurationTrimmed = strPlaylistDuration.Substring(strPlaylistDuration.StartsWith("0") ? 1 : 0);
-                    song.TimeLengthString = strPlaylistDurationTrimmed;
+                    string strSongDuration = id3Info.Duration.Hours > 0 ? String.Format(@"{0:hh\:mm\:ss}", id3Info.Duration) : String.Format(@"{0:mm\:ss}", id3Info.Duration);
+                    string strSongDurationTrimmed = strSongDuration.Substring(strSongDuration.StartsWith("0") ? 1 : 0);
+                    song.TimeLengthString = strSongDurationTrimmed;
                     totalDuration += song.TimeLength;
                 }
                 catch (Exception)
