@@ -271,7 +271,7 @@ namespace MP3ListagoWPF.ViewModels
             }
         }
 
-        #region Raidio Buttons
+        #region Radio Buttons
 
         /// <summary>
         /// Gets or sets RadioButtonCD IsChecked.
