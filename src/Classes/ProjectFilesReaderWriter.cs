@@ -79,7 +79,7 @@ namespace MP3ListagoWPF.Classes
 
             TextReader tr = new StreamReader(this.DataModel.ProjectFile);
 
-            string accumulatedString;
+            string nextLine;
             CDProject currentProject = null;
             ObservableCollection<CDProject> projectTempList = new ObservableCollection<CDProject>();
 
@@ -87,26 +87,26 @@ namespace MP3ListagoWPF.Classes
             {
                 while (tr.Peek() != -1)
                 {
-                    accumulatedString = tr.ReadLine();
+                    nextLine = tr.ReadLine();
 
-                    if (accumulatedString.StartsWith("["))
+                    if (nextLine.StartsWith("["))
                     {
                         currentProject = new CDProject();
-                        currentProject.Name = accumulatedString.Substring(1, accumulatedString.Length - 2);
+                        currentProject.Name = nextLine.Substring(1, nextLine.Length - 2);
                     }
-                    else if (accumulatedString.StartsWith("RootFolder"))
+                    else if (nextLine.StartsWith("RootFolder"))
                     {
-                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        string[] splitStringArray = nextLine.Split(new char[] { '=' }, 2);
                         currentProject.RootFolder = splitStringArray[1].Trim();
                     }
-                    else if (accumulatedString.StartsWith("SourceFolder"))
+                    else if (nextLine.StartsWith("SourceFolder"))
                     {
-                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        string[] splitStringArray = nextLine.Split(new char[] { '=' }, 2);
                         currentProject.SourceFolder = splitStringArray[1].Trim();
                     }
-                    else if (accumulatedString.StartsWith("MediaType"))
+                    else if (nextLine.StartsWith("MediaType"))
                     {
-                        string[] splitStringArray = accumulatedString.Split('=');
+                        string[] splitStringArray = nextLine.Split('=');
                         currentProject.MediaType = splitStringArray[1].Trim();
 
                         if (currentProject.MediaType.ToUpper() == "CD")
@@ -160,7 +160,7 @@ namespace MP3ListagoWPF.Classes
             ProjectFileArgs projectFileArgs = new ProjectFileArgs(false, false, false, string.Empty, string.Empty);
             TextReader tr = new StreamReader(this.DataModel.ProjectFile);
 
-            string accumulatedString;
+            string nextLine;
             CDProject currentProject = null;
             ObservableCollection<CDProject> projectTempList = new ObservableCollection<CDProject>();
 
@@ -168,31 +168,31 @@ namespace MP3ListagoWPF.Classes
             {
                 while (tr.Peek() != -1)
                 {
-                    accumulatedString = tr.ReadLine();
+                    nextLine = tr.ReadLine();
 
-                    if (accumulatedString.StartsWith("["))
+                    if (nextLine.StartsWith("["))
                     {
                         currentProject = new CDProject();
-                        currentProject.Name = accumulatedString.Substring(1, accumulatedString.Length - 2);
+                        currentProject.Name = nextLine.Substring(1, nextLine.Length - 2);
                     }
-                    else if (accumulatedString.StartsWith("RootFolder"))
+                    else if (nextLine.StartsWith("RootFolder"))
                     {
-                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        string[] splitStringArray = nextLine.Split(new char[] { '=' }, 2);
                         currentProject.RootFolder = splitStringArray[1].Trim();
                     }
-                    else if (accumulatedString.StartsWith("SourceFolder"))
+                    else if (nextLine.StartsWith("SourceFolder"))
                     {
-                        string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                        string[] splitStringArray = nextLine.Split(new char[] { '=' }, 2);
                         currentProject.SourceFolder = splitStringArray[1].Trim();
                     }
-                    else if (accumulatedString.StartsWith("MediaType"))
+                    else if (nextLine.StartsWith("MediaType"))
                     {
-                        string[] splitStringArray = accumulatedString.Split('=');
+                        string[] splitStringArray = nextLine.Split('=');
                         currentProject.MediaType = splitStringArray[1].Trim();
                     }
-                    else if (accumulatedString.StartsWith("MaxSize"))
+                    else if (nextLine.StartsWith("MaxSize"))
                     {
-                        string[] splitStringArray = accumulatedString.Split('=');
+                        string[] splitStringArray = nextLine.Split('=');
                         currentProject.MaxSize = Convert.ToInt32(splitStringArray[1].Trim());
 
                         if (Directory.Exists(currentProject.RootFolder))
@@ -323,11 +323,11 @@ namespace MP3ListagoWPF.Classes
 
                     while (tr.Peek() != -1)
                     {
-                        string accumulatedString = tr.ReadLine();
+                        string nextLine = tr.ReadLine();
 
-                        if (accumulatedString.StartsWith("LastProjectUsed"))
+                        if (nextLine.StartsWith("LastProjectUsed"))
                         {
-                            string[] splitStringArray = accumulatedString.Split(new char[] { '=' }, 2);
+                            string[] splitStringArray = nextLine.Split(new char[] { '=' }, 2);
                             loadedProjectName = splitStringArray[1].Trim();
                         }
                     }
