@@ -1386,10 +1386,10 @@ namespace MP3ListagoWPF.ViewModels
         {
             if (File.Exists(song.FullPath))
             {
-                HundredMilesSoftware.UltraID3Lib.UltraID3 u = new HundredMilesSoftware.UltraID3Lib.UltraID3();
+                HundredMilesSoftware.UltraID3Lib.UltraID3 ultraId3 = new HundredMilesSoftware.UltraID3Lib.UltraID3();
                 try
                 {
-                    u.Read(song.FullPath);
+                    ultraId3.Read(song.FullPath);
                 }
                 catch (Exception)
                 {
@@ -1402,7 +1402,7 @@ namespace MP3ListagoWPF.ViewModels
                     msgString = Resources.AppStrings.SongInformationDialogMessageSource;
                 else
                     msgString = Resources.AppStrings.SongInformationDialogMessagePlaylist;
-                MessageHandler.ShowMessageBoxWithSongGrid(song, u,
+                MessageHandler.ShowMessageBoxWithSongGrid(song, ultraId3,
                     Resources.AppStrings.SongInformationDialogTitle, msgString);
             }
             else

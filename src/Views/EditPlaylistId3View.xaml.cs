@@ -40,31 +40,31 @@ namespace MP3ListagoWPF.Views
                         {
                             Song song = (Song)listBox.SelectedItem;
 
-                            UltraID3 MP3Tags = new UltraID3();
-                            MP3Tags.Read(song.FullPath);
+                            UltraID3 mp3Tags = new UltraID3();
+                            mp3Tags.Read(song.FullPath);
 
-                            viewModel.AlbumV1 = MP3Tags.ID3v1Tag.Album;
-                            viewModel.AlbumV2 = MP3Tags.ID3v23Tag.Album;
-                            viewModel.ArtistV1 = MP3Tags.ID3v1Tag.Artist;
-                            viewModel.ArtistV2 = MP3Tags.ID3v23Tag.Artist;
-                            viewModel.CommentV1 = MP3Tags.ID3v1Tag.Comments;
+                            viewModel.AlbumV1 = mp3Tags.ID3v1Tag.Album;
+                            viewModel.AlbumV2 = mp3Tags.ID3v23Tag.Album;
+                            viewModel.ArtistV1 = mp3Tags.ID3v1Tag.Artist;
+                            viewModel.ArtistV2 = mp3Tags.ID3v23Tag.Artist;
+                            viewModel.CommentV1 = mp3Tags.ID3v1Tag.Comments;
                             viewModel.CommentV1 = viewModel.CommentV1.Replace("\0", "");
-                            viewModel.CommentV2 = MP3Tags.ID3v23Tag.Comments;
+                            viewModel.CommentV2 = mp3Tags.ID3v23Tag.Comments;
                             viewModel.CommentV2 = viewModel.CommentV2.Replace("\0", "");
-                            viewModel.SongTitleV1 = MP3Tags.ID3v1Tag.Title;
-                            viewModel.SongTitleV2 = MP3Tags.ID3v23Tag.Title;
-                            viewModel.TrackNumberV1 = MP3Tags.ID3v1Tag.TrackNum.ToString();
-                            viewModel.TrackNumberV2 = MP3Tags.ID3v23Tag.TrackNum.ToString();
-                            viewModel.YearV1 = MP3Tags.ID3v1Tag.Year.ToString();
-                            viewModel.YearV2 = MP3Tags.ID3v23Tag.Year.ToString();
+                            viewModel.SongTitleV1 = mp3Tags.ID3v1Tag.Title;
+                            viewModel.SongTitleV2 = mp3Tags.ID3v23Tag.Title;
+                            viewModel.TrackNumberV1 = mp3Tags.ID3v1Tag.TrackNum.ToString();
+                            viewModel.TrackNumberV2 = mp3Tags.ID3v23Tag.TrackNum.ToString();
+                            viewModel.YearV1 = mp3Tags.ID3v1Tag.Year.ToString();
+                            viewModel.YearV2 = mp3Tags.ID3v23Tag.Year.ToString();
 
                             // For ID3 V1 we need to display the genre by number and not
                             // by its actual name in the 'GenreList'.
                             if (viewModel.DataModel.GenreList.ContainsKey(
-                                Convert.ToInt32(MP3Tags.ID3v1Tag.Genre)))
+                                Convert.ToInt32(mp3Tags.ID3v1Tag.Genre)))
                             {
                                 viewModel.SelectedGenreV1 =
-                                    viewModel.DataModel.GenreList[Convert.ToInt32(MP3Tags.ID3v1Tag.Genre)];
+                                    viewModel.DataModel.GenreList[Convert.ToInt32(mp3Tags.ID3v1Tag.Genre)];
                             }
                             else // No number match, then display 'Unknown' in the genre ComboBox.
                             {
@@ -73,9 +73,9 @@ namespace MP3ListagoWPF.Views
 
                             // For ID3 V2 we need to display the genre by its actual name in
                             // the 'GenreList'.
-                            if (viewModel.DataModel.GenreList.ContainsValue(MP3Tags.ID3v23Tag.Genre))
+                            if (viewModel.DataModel.GenreList.ContainsValue(mp3Tags.ID3v23Tag.Genre))
                             {
-                                viewModel.SelectedGenreV2 = MP3Tags.ID3v23Tag.Genre;
+                                viewModel.SelectedGenreV2 = mp3Tags.ID3v23Tag.Genre;
                             }
                             else // The loaded genre doesn't match any genre we support ...
                             {
