@@ -169,12 +169,12 @@ namespace MP3ListagoWPF.Classes
 			if (!string.IsNullOrEmpty(folderToRefresh))
 			{
 				// Put the list of playlist songs into this observable collection of type Song.
-				var dirs = new List<string>(Directory.GetFiles(folderToRefresh));
-				if (dirs.Count != 0)
+				var files = new List<string>(Directory.GetFiles(folderToRefresh));
+				if (files.Count != 0)
 				{
-					dirs.Sort();
+					files.Sort();
 					var songList = new ObservableCollection<Song>();
-					foreach (string s in dirs)
+					foreach (string s in files)
 					{
 						songList.Add(new Song(s));
 					}
